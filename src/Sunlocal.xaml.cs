@@ -1,0 +1,245 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Plugin.MauiMTAdmob;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.ApplicationModel;
+using Microsoft.Maui.Devices.Sensors;
+using VisualMath = Microsoft.VisualBasic.Conversion;
+using NETMath = System.Math;
+
+namespace SunCalc;
+public partial class Sunlocal : ContentPage
+{
+    double tz, loct, jd, lati, longi;
+    public Sunlocal()
+    {
+        InitializeComponent();
+        sunval();
+    }
+
+    /// <summary>
+    /// Returns the Julian Day for a local calendar date and clock time; lct is local hours and tz
+    /// is the UTC offset in hours.
+    /// </summary>
+    public static double Jday(int day, int month, int year, double tz, double lct)
+    {
+        // The packed yyyymmdd value is only used for this warning; the result is still computed.
+        if ((10000 * year + 100 * month + day) < -47120101)
+        {
+            Console.WriteLine("Warning: date too early for algorithm");
+        }
+        // January and February count as months 13 and 14 of the previous year, so the leap day
+        // falls at the end of the counting year.
+        if (month <= 2)
+        {
+            month = month + 12; year--;
+        }
+        // These are integer divisions, so cent is the count of Gregorian leap days.
+        int cent = VisualMath.Fix(year / 400) - VisualMath.Fix(year / 100) + VisualMath.Fix(year / 4);
+        // Subtracting tz/24 moves local time to UT, and lct/24 adds the time of day as a fraction
+        // of a day.
+        return (365 * year + 1.7209965E6 + cent + VisualMath.Fix(30.6001 * (month + 1)) + day - (tz / 24) + (lct / 24));
+    }
+
+    /// <summary>
+    /// d is day length in hours and alt is a depression angle in degrees; the result is a fraction
+    /// of a day, added to sunset or subtracted from sunrise.
+    /// </summary>
+    public double Twilight(double d, double alt, double lati)
+    {
+        double percent = d / 24; double d1 = 1 - NETMath.Cos(percent * NETMath.PI);
+        double d2 = NETMath.Tan(alt * NETMath.PI / 180) / NETMath.Cos(lati * NETMath.PI / 180);
+        double d3 = d1 + d2;
+        // Clamping d3 to 0..2 keeps 1 - d3 within -1..1, so Acos never returns NaN here.
+        if (d3 < 0) { d3 = 0; }
+        if (d3 > 2) { d3 = 2; }
+        return 0.5 * (NETMath.Acos(1 - d3) / NETMath.PI - percent);
+
+    }
+    /// <summary>
+    /// Leaves every cell empty if permission is refused or no location comes back.
+    /// </summary>
+    private async void sunval()
+    {
+        PermissionStatus state = await Permissions.CheckStatusAsync<Permissions.LocationWhenInUse>();
+        if (state != PermissionStatus.Granted)
+        {
+            state = await Permissions.RequestAsync<Permissions.LocationWhenInUse>();
+        }
+        if (state != PermissionStatus.Granted)
+            return;
+
+        // Waits up to 10 seconds for a best-accuracy fix.
+        var request = new GeolocationRequest(GeolocationAccuracy.Best, TimeSpan.FromSeconds(10));
+        var location = await Geolocation.Default.GetLocationAsync(request);
+        if (location == null)
+            return;
+
+        if (location != null)
+        {
+            lati = location.Latitude;
+            longi = location.Longitude;
+        }
+
+        //new DateTime events
+        DateTime dateTime1 = DateTime.Now;
+        double getHours = dateTime1.Hour / 1.0, getMins = dateTime1.Minute / 60.0,
+            getSecs = (double)dateTime1.Second / (60 * 60);
+        // The offset comes from the device, so daylight saving is included.
+        tz = new DateTimeOffset(DateTime.Now).Offset.TotalHours; //timezone suppose +5.5 in India
+        loct = getHours + getMins + getSecs;
+        jd = Jday(dateTime1.Day, dateTime1.Month, dateTime1.Year, tz, loct) - 1;
+        // Julian centuries since J2000.0 (JD 2451545); every series below is a polynomial in t.
+        double t = (jd - 2451545) / 36525;
+        // Only the mean longitude is reduced to 0..360; the mean anomaly is used only inside sine
+        // and cosine, where whole turns do not matter.
+        double longsn = (280.46646 + (t * 36000.76983 + t * 0.0003032)) % 360,
+            manlysn = 357.52911 + t * (35999.05029 - 0.0001537 * t),
+            orbitalsn = 0.016708634 - t * (0.000042037 + 0.0000001267 * t);
+        double equsng = manlysn * NETMath.PI / 180;
+        double suneq = NETMath.Sin(equsng) * (1.914602 - t * (0.004817 + 0.000014 * t)) +
+            NETMath.Sin(2 * equsng) * (0.019993 - 0.000101 * t) + NETMath.Sin(3 * equsng) * 0.000289;
+        double truelongsn = longsn + suneq;
+        double truemanlysn = manlysn + suneq;
+        // The orbit radius in astronomical units is scaled to km by 149597870.7 km per unit.
+        double distsun = 1.000001018 * (1 - NETMath.Pow(orbitalsn, 2)) / (1 + orbitalsn * NETMath.Cos(truemanlysn * NETMath.PI / 180))
+            * 149597870.7;
+        dist.Text = "Sun Distance : " + NETMath.Round(distsun / NETMath.Pow(10, 6), 1) + " Million km";
+        // Apparent longitude, corrected by the nutation term in (125.04 - 1934.136 t).
+        double omega = truelongsn - 0.00569 - 0.00478 * NETMath.Sin((125.04 - 1934.136 * t) * NETMath.PI / 180);
+        // for right ascention of sun 
+        double o = 23 + (26 + ((21.448 - t * (46.815 + t * (0.00059 - t * 0.001813))) / 60)) / 60 + 0.00256 *
+            NETMath.Cos((125.04 - 1934.136 * t) * NETMath.PI / 180);
+        // Atan2 keeps the right ascension in the correct quadrant but returns -180..180.
+        double alphasun = NETMath.Atan2(NETMath.Cos(o * NETMath.PI / 180) * NETMath.Sin(omega * NETMath.PI / 180),
+            NETMath.Cos(omega * NETMath.PI / 180)) * 180 / NETMath.PI;
+        // Shifted into 0..360 so that dividing by 15 gives 0..24 hours.
+        if (alphasun < 0) { alphasun += 360; }
+        ((TextCell)this.FindByName("rtascnt")).Text = "Right Ascention : " + NETMath.Round(alphasun, 2) + "°  (" + NETMath.Round(alphasun / 15, 2) + " hr)";
+
+        //to calc declination of sun
+        double decln = NETMath.Asin(NETMath.Sin(o * NETMath.PI / 180) * NETMath.Sin(omega * NETMath.PI / 180)) * 180 / NETMath.PI;
+        ((TextCell)this.FindByName("decl")).Text = "Declination : " + NETMath.Round(decln, 2) + "°";
+
+        //to calc Equation of time 
+        double y = NETMath.Tan(o / 2 * NETMath.PI / 180) * NETMath.Tan(o / 2 * NETMath.PI / 180);
+        // The result is in radians, turned into degrees and then into minutes at 4 minutes per
+        // degree.
+        double equtime = (y * NETMath.Sin(2 * (longsn * NETMath.PI / 180)) -
+            2 * orbitalsn * NETMath.Sin(manlysn * NETMath.PI / 180) + 4 * orbitalsn * y * NETMath.Sin(manlysn * NETMath.PI / 180) *
+            NETMath.Cos(2 * (longsn * NETMath.PI / 180)) - 0.5 * y * y * NETMath.Sin(4 * (longsn * NETMath.PI / 180)) -
+            1.25 * orbitalsn * orbitalsn * NETMath.Sin(2 * (manlysn * NETMath.PI / 180))) * 180 / NETMath.PI * 4;
+
+
+        //to calc Hour Angle Sunrise
+        double hrang = NETMath.Acos(NETMath.Cos(90.833 * NETMath.PI / 180) / (NETMath.Cos(lati * NETMath.PI / 180) * NETMath.Cos(decln * NETMath.PI / 180)) -
+            NETMath.Tan(lati * NETMath.PI / 180) * NETMath.Tan(decln * NETMath.PI / 180)) * 180 / NETMath.PI;
+        // Times are fractions of a day. For example, longi 75, tz 5.5 and equtime 0 give (720 -
+        // 300 + 330) / 1440 = 0.5208, which is 12:30.
+        double solnoon = (720 - (4 * (longi)) - equtime + (tz * 60)) / 1440,
+            sunrise = ((solnoon * 1440) - hrang * 4) / 1440,
+            sunset = ((solnoon * 1440) + hrang * 4) / 1440;
+        // Day length in minutes: twice the hour angle at 4 minutes per degree.
+        double daylen = 8 * hrang; //daylength
+        // True solar time in minutes after local midnight.
+        double sunval = loct * 60 + 4 * (longi - 15 * tz) + equtime;
+        double trulsol; //True Solar Time 
+        // Converts to an hour angle in degrees, zero at solar noon. For example, 800 min gives 200
+        // - 180 = 20 degrees, past noon.
+        if (sunval < 0) { trulsol = (sunval / 4) + 180; }
+        else
+        { trulsol = sunval / 4 - 180; }
+        double solzenth = NETMath.Acos(NETMath.Sin(lati * NETMath.PI / 180) * NETMath.Sin(decln * NETMath.PI / 180) + 
+            NETMath.Cos(lati * NETMath.PI / 180) * NETMath.Cos(decln * NETMath.PI / 180) * NETMath.Cos(trulsol * NETMath.PI / 180));
+        // When the sun never crosses 90.833 degrees of zenith on this day, hrang is NaN and so are
+        // sunrise, sunset and the day length.
+        double solzen = solzenth * 180 / NETMath.PI;
+        double solatrn = 90 - solzen;
+        double appsun = 0;
+
+        //Solar Azimuth Angle
+        double azimu2 = (NETMath.Acos((NETMath.Sin(lati * NETMath.PI / 180) * NETMath.Cos(solzenth) - NETMath.Sin(decln *
+            NETMath.PI / 180)) / (NETMath.Cos(lati * NETMath.PI / 180) * NETMath.Sin(solzenth))) * 180 / NETMath.PI + 180) % 360;
+        double azimu1 = NETMath.Acos((NETMath.Sin(lati * NETMath.PI / 180) * NETMath.Cos(solzenth) - NETMath.Sin(decln * NETMath.PI / 180)) /
+            (NETMath.Cos(lati * NETMath.PI / 180) * NETMath.Sin(solzenth))) * (180 / NETMath.PI);
+        azimu1 = (540 - azimu1) % 360;
+
+
+        //Apparent or Actual sun angle include atmospheric refraction corrction
+        if (solatrn > 85)
+        { appsun = 0; }
+        else if (solatrn > 5 && solatrn <= 85)
+        { appsun = ((58.1 / NETMath.Tan(solatrn * NETMath.PI / 180)) - (0.07 / NETMath.Pow(NETMath.Tan(solatrn * NETMath.PI / 180), 3)) + 
+                (0.000086 / NETMath.Pow(NETMath.Tan(solatrn * NETMath.PI / 180), 5))) / 3600; }
+        else if (solatrn > -0.575 && solatrn <= 5)
+        { appsun = (1735 + solatrn * (-518.2 + solatrn * (103.4 + solatrn * (-12.79 + solatrn * 0.711)))) / 3600; }
+        else if (solatrn <= -0.575)
+        { appsun = (-20.772 / NETMath.Tan(solatrn * NETMath.PI / 180)) / 3600; }
+        // The refraction terms are in arc seconds, which is why each branch divides by 3600.
+        double corsolatrn = appsun + solatrn;
+        double azimu;
+        // A positive hour angle means afternoon and uses the branch measured past 180 degrees; the
+        // morning uses 540 - x.
+        if (trulsol > 0)
+        { azimu = azimu2; }
+        else
+        { azimu = azimu1; }
+        // output
+        string lrwt = Convert.ToString((int)(sunrise * 24)) + " : " + Convert.ToString((((int)(sunrise * 24 * 60)) % 60)) + " : " +
+            Convert.ToString((((int)(sunrise * 24 * 3600)) % 60));
+        // Each part is truncated, not rounded. For example, 0.25 of a day is 6 : 0 : 0.
+        TextCell sonquadval = (TextCell)(this.FindByName("srcell")); sonquadval.Text = "Sun Rise    " + lrwt;
+        string solnwt = Convert.ToString((int)(solnoon * 24)) + " : " + Convert.ToString((((int)(solnoon * 24 * 60)) % 60)) + " : " +
+            Convert.ToString((((int)(solnoon * 24 * 3600)) % 60));
+        TextCell noonquadval = (TextCell)(this.FindByName("nuncell")); noonquadval.Text = "Solar Noon    " + solnwt;
+        string sertwt = Convert.ToString((int)(sunset * 24)) + " : " + Convert.ToString((((int)(sunset * 24 * 60)) % 60)) + " : " +
+            Convert.ToString((((int)(sunset * 24 * 3600)) % 60));
+        TextCell setquadval = (TextCell)(this.FindByName("stcell")); setquadval.Text = "Sun Set    " + sertwt;
+        // daylen is in minutes, so dividing by 60 gives hours before the same split into hours,
+        // minutes and seconds.
+        string dtwt = Convert.ToString((int)(daylen / 60)) + " : " + Convert.ToString((((int)((daylen / 60) * 60)) % 60)) +
+            " : " + Convert.ToString((((int)((daylen / 60) * 3600)) % 60));
+        TextCell dtduration = (TextCell)(this.FindByName("dhrcell")); dtduration.Text = "Light Duration    " + dtwt;
+        ((TextCell)this.FindByName("znthcell")).Text = "Sun Zentih :  " + NETMath.Round(solzen, 2) + " °";
+        ((TextCell)this.FindByName("altcell")).Text = "Sun Altitude :  " + NETMath.Round(corsolatrn, 2) + " °";
+        ((TextCell)this.FindByName("azmcell")).Text = "Sun Direction:  " + NETMath.Round(azimu, 2) + " °";
+        // Twilight is given the day length in hours and a depression of 18, 12 or 6 degrees for
+        // astronomical, nautical or civil twilight.
+        double tw = (sunrise - Twilight(daylen / 60, 18, lati)) * 24; string twAd = Convert.ToString((int)tw) + " : " + Convert.ToString((((int)(tw * 60)) % 60)) + " : " + Convert.ToString((((int)(tw * 3600)) % 60));
+        TextCell twastrquadval = (TextCell)(this.FindByName("astrmcell")); twastrquadval.Text = "Astronomical Dawn  " + twAd;
+        double twn = (sunrise - Twilight(daylen / 60, 12, lati)) * 24; string twndqw = Convert.ToString((int)twn) + " : " + Convert.ToString((((int)(twn * 60)) % 60)) + " : " + Convert.ToString((((int)(twn * 3600)) % 60));
+        TextCell twnquadval = (TextCell)(this.FindByName("nautmcell"));  twnquadval.Text = "Nuatical Dawn  " + twndqw;
+        double twc = (sunrise - Twilight(daylen / 60, 6, lati)) * 24; string twwrw5e = Convert.ToString((int)twc) + " : " + Convert.ToString((((int)(twc * 60)) % 60)) + " : " + Convert.ToString((((int)(twc * 3600)) % 60));
+        TextCell twcquadval = (TextCell)(this.FindByName("cvlmcell"));  twcquadval.Text = "Civil Dawn  " + twwrw5e;
+        double fwc = (sunset + Twilight(daylen / 60, 6, lati)) * 24; string fw = Convert.ToString((int)fwc) + " : " + Convert.ToString((((int)(fwc * 60)) % 60)) + " : " + Convert.ToString((((int)(fwc * 3600)) % 60));
+        TextCell fwccquadval = (TextCell)(this.FindByName("cvlncell"));  fwccquadval.Text = "Civil Dusk  " + fw;
+        double fwn = (sunset + Twilight(daylen / 60, 12, lati)) * 24; string fw3 = Convert.ToString((int)fwn) + " : " + Convert.ToString((((int)(fwn * 60)) % 60)) + " : " + Convert.ToString((((int)(fwn * 3600)) % 60));
+        TextCell fwquadval = (TextCell)(this.FindByName("nautncell"));  fwquadval.Text = "Nuatical Dusk  " + fw3;
+        double fwa = (sunset + Twilight(daylen / 60, 18, lati)) * 24; string fw2 = Convert.ToString((int)fwa) + " : " + Convert.ToString((((int)(fwa * 60)) % 60)) + " : " + Convert.ToString((((int)(fwa * 3600)) % 60));
+        TextCell fwquadval2 = (TextCell)(this.FindByName("astrncell")); fwquadval2.Text = "Astronomical Dusk  " + fw2;
+        var placemarks = default(IEnumerable<Placemark>);
+        try
+        {
+            placemarks = await Geocoding.GetPlacemarksAsync(lati, longi);
+            // Only the first placemark is shown.
+            var placemark = placemarks?.FirstOrDefault();
+            if (placemark != null) {
+
+                var countryName = $" {placemark.CountryName} ";
+                var locality = $" {placemark.Locality}";
+                ncity.Text = countryName + " , " + locality;
+            }
+            else {
+                ncity.Text = "Your City : Unrecognized";
+            }
+            
+        }
+        catch (Exception e)
+        {
+            // Geocoding failures appear as an alert; the sun values are already filled in by this
+            // point.
+            await DisplayAlert("Error", e.Message, "OK");
+        }
+    }
+}
