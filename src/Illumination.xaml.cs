@@ -1,4 +1,3 @@
-using InstLists;
 using Microsoft.Maui.Controls.Shapes;
 using Microsoft.Maui.Graphics;
 using System.Text.Json;
@@ -9,7 +8,6 @@ using Microsoft.Maui.Controls.Xaml;
 using Microsoft.VisualBasic;
 using Microsoft.Maui.Handlers;
 namespace SunCalc;
-[XamlFilePath("Illumination.xaml")]
 public partial class Illumination : ContentPage
 {
 	/// <summary>

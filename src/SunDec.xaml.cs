@@ -3,7 +3,6 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 using System;
 using Plugin.MauiMTAdmob.Controls;
-using Android.Views;
 
 namespace SunCalc
 {
