@@ -1,0 +1,209 @@
+using System.Globalization;
+using SunCalc.Device;
+using Xunit;
+using Page = Microsoft.Maui.Controls.Page;
+using static SunCalc.Tests.PageExtensions;
+
+namespace SunCalc.Tests;
+
+/// <summary>
+/// The sun jobs at 21 June 2026 10:00 Asia/Kolkata, New Delhi. Almanac figures for that day: the
+/// June solstice is at 08:24 UT, so the declination is +23.44 (the obliquity) and the right
+/// ascension just under 6 h (90 degrees); the Earth is 152.0 million km from the Sun, near aphelion
+/// (6 July, 152.1 million km); the equation of time is -1.7 min; New Delhi's sunrise is 05:23 and
+/// sunset 19:21 local (13 h 58 min of daylight), at azimuths of 62.5 and 297.5 degrees.
+/// </summary>
+[Collection("web")]
+public class SunTests(WebPages web)
+{
+    static double Hours(string text)
+    {
+        var parts = text.Split(':').Select(Number).ToArray();
+        return parts[0] + parts[1] / 60;
+    }
+
+    /// <summary>
+    /// The chart's value for 21 June (categories are the page's dates in en-US).
+    /// </summary>
+    static async Task<double> OnJune21(PuppeteerSharp.IPage tab, string chart, int series = 0)
+    {
+        var data = await tab.Series(chart, series);
+        Assert.Equal(366, data.Length);
+        return Number(data.Single(point => point[0].ToString() == "6/21/2026")[1].ToString());
+    }
+
+    [Fact]
+    public async Task SunglobalGivesTheDaysValuesForItsInputs()
+    {
+        // The pages write latitude and longitude with InvariantCulture, so a comma culture does
+        // not turn them into "28,6139".
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        Sunglobal page;
+        try { page = web.Make(() => new Sunglobal(WebPages.Lat, WebPages.Lon)); }
+        finally { CultureInfo.CurrentCulture = culture; }
+        var tab = await web.Show(page);
+        Assert.Equal("28.6139", await tab.Value("lati"));
+        Assert.Equal("77.209", await tab.Value("longi"));
+
+        foreach (var (id, value) in new[] { ("dy", 21), ("mo", 6), ("yr", 2026), ("hour", 10), ("mint", 0) })
+            await tab.Type(id, value);
+        await tab.ClickAsync("input[value='Click for values']");
+
+        Assert.InRange(Hours(await tab.Text("srtxt")), 5 + 20 / 60.0, 5 + 26 / 60.0);
+        Assert.InRange(Hours(await tab.Text("nun")), 12 + 20 / 60.0, 12 + 25 / 60.0);
+        Assert.InRange(Hours(await tab.Text("stxt")), 19 + 18 / 60.0, 19 + 24 / 60.0);
+        Assert.InRange(Number(await tab.Text("decl")), 23.40, 23.45);
+        Assert.InRange(Number(await tab.Text("dist")), 151.9e6, 152.1e6);
+        Assert.InRange(Hours(await tab.Text("dayln")), 13 + 54 / 60.0, 14 + 1 / 60.0);
+    }
+
+    [Fact]
+    public async Task DeclinationChartAndToday()
+    {
+        var tab = await web.FromMenu("Declination");
+        Assert.InRange(Number(await tab.Value("dst")), 23.42, 23.45);
+        Assert.InRange(await OnJune21(tab, "grf"), 23.42, 23.45);
+    }
+
+    [Fact]
+    public async Task DistanceChartAndToday()
+    {
+        var tab = await web.FromMenu("Distance");
+        Assert.InRange(Number(await tab.Value("dst")), 151.95, 152.1);
+        Assert.InRange(await OnJune21(tab, "grf"), 151.95, 152.1);
+        // Aphelion, the year's largest distance, falls in early July at about 152.1 million km.
+        var data = await tab.Series("grf");
+        var far = data.MaxBy(point => Number(point[1].ToString()));
+        Assert.StartsWith("7/", far[0].ToString());
+        Assert.InRange(Number(far[1].ToString()), 152.0, 152.15);
+    }
+
+    [Fact]
+    public async Task RightAscensionChartAndToday()
+    {
+        var tab = await web.FromMenu("Right Ascension");
+        Assert.InRange(Number(await tab.Value("rtc")), 89.5, 90.0);
+        Assert.InRange(await OnJune21(tab, "grf"), 89.3, 90.0);
+    }
+
+    [Fact]
+    public async Task EquationOfTimeChart()
+    {
+        var tab = await web.FromMenu("Eq Of Time");
+        Assert.InRange(await OnJune21(tab, "chart"), -2.0, -1.4);
+    }
+
+    [Fact]
+    public async Task DayLengthTodayAndThePolarBranch()
+    {
+        var tab = await web.Show(web.Make(() => new Daylen(WebPages.Lat)));
+        Assert.InRange(Hours(await tab.Value("lthr")), 13 + 54 / 60.0, 14 + 1 / 60.0);
+        Assert.InRange(await OnJune21(tab, "container"), 13.9, 14.02);
+
+        // At 70 N the sun does not set in June and does not rise in December.
+        await tab.Type("latt", 70);
+        Assert.Equal(24, await OnJune21(tab, "container"), 2);
+        var data = await tab.Series("container");
+        Assert.Equal(0, Number(data.Single(point => point[0].ToString() == "12/21/2026")[1].ToString()), 2);
+    }
+
+    [Theory]
+    [InlineData(typeof(SunRise), 5 + 23 / 60.0, 62.5)]
+    [InlineData(typeof(SunSet), 19 + 21 / 60.0, 297.5)]
+    public async Task RiseAndSetChartsOverTheYear(Type pageType, double time, double azimuth)
+    {
+        var tab = await web.Show(web.Make(() => (Page)Activator.CreateInstance(pageType, WebPages.Lat, WebPages.Lon)));
+        Assert.InRange(await OnJune21(tab, "gpht"), time - 3 / 60.0, time + 3 / 60.0);
+        Assert.InRange(await OnJune21(tab, "gph"), azimuth - 1, azimuth + 1);
+    }
+
+    [Fact]
+    public async Task RiseSetTimeAndAngleForTheDate()
+    {
+        var tab = await web.Show(web.Make(() => new SRiseSet(WebPages.Lat, WebPages.Lon)));
+        Assert.InRange(Number(await tab.Text("Anglesr")), 61.5, 63.5);
+        Assert.InRange(Hours((await tab.Text("tmsr")).Trim('(', ')', ' ')), 5 + 20 / 60.0, 5 + 26 / 60.0);
+
+        await tab.ClickAsync(".slider");
+        Assert.InRange(Number(await tab.Text("Anglesr")), 296.5, 298.5);
+        Assert.InRange(Hours((await tab.Text("tmsr")).Trim('(', ')', ' ')), 19 + 18 / 60.0, 19 + 24 / 60.0);
+    }
+
+    [Fact]
+    public async Task OverheadDirectionAndTheNightDial()
+    {
+        // From the spherical triangle: with hour angle -35.7 (local apparent time 09:37) the sun
+        // stands 57.6 high, almost due east (azimuth 90.8).
+        var tab = await web.Show(web.Make(() => new SOverhead(WebPages.Lat, WebPages.Lon)));
+        Assert.InRange(double.Parse(await tab.Value("alt"), CultureInfo.InvariantCulture), 57.0, 58.2);
+        Assert.InRange(double.Parse(await tab.Value("azm"), CultureInfo.InvariantCulture), 90.0, 91.6);
+
+        // At 23:00 the sun is down: the dial is greyed.
+        Task<int[]> Pixel() => tab.EvaluateExpressionAsync<int[]>(
+            "Array.from(document.getElementById('cnv2').getContext('2d').getImageData(300, 220, 1, 1).data)");
+        Assert.NotEqual(new[] { 128, 128, 128, 255 }, await Pixel());
+        await tab.Type("hour", 23);
+        Assert.True(double.Parse(await tab.Value("alt"), CultureInfo.InvariantCulture) < 0);
+        Assert.Equal(new[] { 128, 128, 128, 255 }, await Pixel());
+    }
+
+    [Fact]
+    public async Task SunPathPinsAndTheNowPin()
+    {
+        var tab = await web.FromMenu("Sun Path");
+        var pins = await tab.EvaluateExpressionAsync<double[][]>(
+            "Array.from(document.querySelectorAll('.pushpin')).map(p => [p.offsetLeft + 5, p.offsetTop + 5, p.textContent == 'Now' ? 1 : 0])");
+        var width = await tab.EvaluateExpressionAsync<double>("document.getElementById('myMap').clientWidth");
+        double Lat(double[] pin) => 90 - pin[1] / (width / 2) * 180;
+        double Lon(double[] pin) => pin[0] / width * 360 - 180;
+
+        // One pin a quarter hour from 0 to 24 h UT, along the declination.
+        Assert.Equal(97, pins.Count(pin => pin[2] == 0));
+        Assert.All(pins, pin => Assert.InRange(Lat(pin), 23.0, 23.9));
+        // Now, 04:30 UT, the sun is overhead at longitude 180 - 15 x 4.5 = 112.5 (112.9 with the
+        // equation of time).
+        Assert.InRange(Lon(pins.Single(pin => pin[2] == 1)), 111.5, 113.5);
+
+        await tab.ClickAsync(".pushpin[title='Now']");
+        var coords = (await tab.Text("loccoord")).Split(',').Select(Number).ToArray();
+        Assert.InRange(coords[0], 23.4, 23.45);
+        Assert.InRange(coords[1], 112, 113);
+    }
+
+    [Fact]
+    public async Task AnalemmaShowsItsTextAndTheRemoteChart()
+    {
+        var tab = await web.FromMenu("Analemma");
+        Assert.Contains("figure eight", await tab.EvaluateExpressionAsync<string>("document.body.innerText"));
+        Assert.Contains("Analemma-graph", await tab.EvaluateExpressionAsync<string>("document.querySelector('iframe').src"));
+    }
+
+    [Fact]
+    public void TwilightOffsets()
+    {
+        var device = new AndroidDevice();
+        device.Start();
+        var page = (MainPage)device.TopPage;
+        // At the equator with a 12 h day the sun sinks 15 degrees an hour, so 6 degrees take 24 min.
+        Assert.Equal(0.0168, page.Twilight(12, 6, 0), 3);
+        // Where the day lasts 24 h the offset is clamped to nothing.
+        Assert.Equal(0, page.Twilight(24, 6, 80), 6);
+        Assert.Equal(0, page.Twilight(12, 0, 0), 6);
+    }
+
+    [Fact]
+    public void LocationGateAsksAgainAndOpensNothing()
+    {
+        var device = new AndroidDevice();
+        device.Start();
+        device.Tap(1);
+        var output = Console.Out;
+        var shown = new StringWriter();
+        Console.SetOut(shown);
+        try { device.Tap(device.Buttons.FindIndex(b => b.Text == "Moon Calculator") + 1); }
+        finally { Console.SetOut(output); }
+        Assert.Contains("alert: Getting Location: Refreshing Your Location. Click Again [OK]", shown.ToString());
+        Assert.IsType<Fullitems>(device.TopPage);
+    }
+}
