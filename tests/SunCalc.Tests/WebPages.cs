@@ -48,17 +48,24 @@ public class WebPages : IAsyncLifetime
     public async Task DisposeAsync() => await browser.CloseAsync();
 
     /// <summary>
-    /// Taps a button of the menu, as a person does from the start, and shows the page it opens.
+    /// Taps a button of the menu, as a person does from the start, and leaves its page on top
+    /// (moon: the later of two buttons of that name).
     /// </summary>
-    public async Task<IPage> FromMenu(string button)
+    public Page Open(string button, bool moon = false)
     {
-        if (Device.TopPage is not Fullitems)
+        while (Device.TopPage is not MainPage and not Fullitems)
+            Device.Back();
+        if (Device.TopPage is MainPage)
             Device.Tap(1);
-        Device.Tap(Device.Buttons.FindIndex(b => b.Text.Trim() == button) + 1);
-        var page = Device.TopPage;
-        Device.Back();
-        return await Show(page);
+        var buttons = Device.Buttons.Where(b => b.Text.Trim() == button);
+        Device.Tap(Device.Buttons.IndexOf(moon ? buttons.Last() : buttons.First()) + 1);
+        return Device.TopPage;
     }
+
+    /// <summary>
+    /// Shows the web view of the page a menu button opens.
+    /// </summary>
+    public Task<IPage> FromMenu(string button, bool moon = false) => Show(Open(button, moon));
 
     /// <summary>
     /// Shows the web view of a page that was opened as Fullitems' handler opens it.
@@ -98,7 +105,7 @@ public static class PageExtensions
     {
         await tab.EvaluateExpressionAsync($"document.getElementById('{id}').value = ''");
         await tab.TypeAsync("#" + id, value.ToString());
-        await tab.EvaluateExpressionAsync($"document.getElementById('{id}').dispatchEvent(new Event('change'))");
+        await tab.Keyboard.PressAsync("Tab");
     }
 
     /// <summary>
