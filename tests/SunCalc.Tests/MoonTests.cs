@@ -16,12 +16,6 @@ namespace SunCalc.Tests;
 [Collection("web")]
 public class MoonTests(WebPages web)
 {
-    static double Hours(string text)
-    {
-        var parts = text.Split(':').Select(Number).ToArray();
-        return parts[0] + parts[1] / 60;
-    }
-
     static double[] Values(object[][] data) => data.Select(point => Number(point[1].ToString())).ToArray();
 
     [Fact]

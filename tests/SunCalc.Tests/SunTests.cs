@@ -16,12 +16,6 @@ namespace SunCalc.Tests;
 [Collection("web")]
 public class SunTests(WebPages web)
 {
-    static double Hours(string text)
-    {
-        var parts = text.Split(':').Select(Number).ToArray();
-        return parts[0] + parts[1] / 60;
-    }
-
     /// <summary>
     /// The chart's value for 21 June (categories are the page's dates in en-US).
     /// </summary>

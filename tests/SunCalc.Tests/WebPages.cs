@@ -115,6 +115,15 @@ public static class PageExtensions
         tab.EvaluateExpressionAsync<object[][]>(
             $"echarts.getInstanceByDom(document.getElementById('{id}')).getOption().series[{series}].data");
 
+    /// <summary>
+    /// Hours from a page's "h : m" text.
+    /// </summary>
+    public static double Hours(string text)
+    {
+        var parts = text.Split(':').Select(Number).ToArray();
+        return parts[0] + parts[1] / 60;
+    }
+
     public static double Number(string text) =>
         double.Parse(System.Text.RegularExpressions.Regex.Match(text, @"-?\d+(\.\d+)?").Value,
             System.Globalization.CultureInfo.InvariantCulture);
