@@ -15,16 +15,6 @@ public class MainLoop : SynchronizationContext, IDispatcher, IDispatcherProvider
 
     public override void Post(SendOrPostCallback d, object state) => queue.Add((d, state));
 
-    public override void Send(SendOrPostCallback d, object state)
-    {
-        if (Current == this)
-            d(state);
-        else
-            Run(() => d(state));
-    }
-
-    public override SynchronizationContext CreateCopy() => this;
-
     /// <summary>
     /// Queues the action, then runs the queue on this thread until it stays empty.
     /// </summary>
