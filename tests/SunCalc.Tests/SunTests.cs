@@ -178,12 +178,19 @@ public class SunTests(WebPages web)
     {
         var device = new AndroidDevice();
         device.Start();
-        var page = (MainPage)device.TopPage;
-        // At the equator with a 12 h day the sun sinks 15 degrees an hour, so 6 degrees take 24 min.
-        Assert.Equal(0.0168, page.Twilight(12, 6, 0), 3);
-        // Where the day lasts 24 h the offset is clamped to nothing.
-        Assert.Equal(0, page.Twilight(24, 6, 80), 6);
-        Assert.Equal(0, page.Twilight(12, 0, 0), 6);
+        var main = (MainPage)device.TopPage;
+        device.Tap(1);
+        device.Tap(1);
+        var local = (Sunlocal)device.TopPage;
+        foreach (var twilight in new Func<double, double, double, double>[] { main.Twilight, local.Twilight })
+        {
+            // At the equator with a 12 h day the sun sinks 15 degrees an hour, so 6 degrees take
+            // 24 min.
+            Assert.Equal(0.0168, twilight(12, 6, 0), 3);
+            // Where the day lasts 24 h the offset is clamped to nothing.
+            Assert.Equal(0, twilight(24, 6, 80), 6);
+            Assert.Equal(0, twilight(12, 0, 0), 6);
+        }
     }
 
     [Fact]
