@@ -58,7 +58,6 @@ Microsoft.Maps = (function () {
             ctx.fillText(lat + '°', 2, y - 2);
         }
         this.element = element;
-        this.options = options || {};
         var map = this;
         this.entities = {
             push: function (entity) { [].concat(entity).forEach(function (pin) { map.place(pin); }); }
