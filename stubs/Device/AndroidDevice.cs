@@ -18,6 +18,11 @@ public class AndroidDevice
     public Window Window { get; private set; }
 
     /// <summary>
+    /// The device's position fix, set before Start(); null when it has none.
+    /// </summary>
+    public Location Position { get; set; }
+
+    /// <summary>
     /// The page on top: the last modal page, else the Shell's current page.
     /// </summary>
     public Page TopPage =>
@@ -46,6 +51,7 @@ public class AndroidDevice
     public void Start() => Step(() =>
     {
         DispatcherProvider.SetCurrent(Loop);
+        DeviceLocation.Install();
         DependencyService.Register<IFontNamedSizeService, FontSizes>();
 
         var application = new MainApplication(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
@@ -73,6 +79,7 @@ public class AndroidDevice
     /// </summary>
     public void Step(Action action)
     {
+        DeviceLocation.Position = Position;
         Loop.Run(action);
         Loop.Run(() =>
         {
