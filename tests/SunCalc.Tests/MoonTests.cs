@@ -1,7 +1,6 @@
 using SunCalc.Device;
 using Xunit;
 using static SunCalc.Tests.PageExtensions;
-using Page = Microsoft.Maui.Controls.Page;
 
 namespace SunCalc.Tests;
 
@@ -21,7 +20,7 @@ public class MoonTests(WebPages web)
     [Fact]
     public async Task MoonCalculatorForTheInstant()
     {
-        var tab = await web.Show(web.Make(() => new Moon(WebPages.Lat, WebPages.Lon)));
+        var tab = await web.FromMenu("Moon Calculator");
         Assert.InRange(Number(await tab.Value("illumi")), 41.5, 43.5);
         Assert.InRange(Number(await tab.Value("age")), 5.8, 6.35);
         Assert.InRange(Number(await tab.Value("dist")), 383700, 384700);
@@ -33,7 +32,7 @@ public class MoonTests(WebPages web)
     [Fact]
     public async Task MoonVersusSunOverTheDay()
     {
-        var tab = await web.Show(web.Make(() => new MoonvsSun(WebPages.Lat, WebPages.Lon)));
+        var tab = await web.FromMenu("Moon Vs Sun");
         var moon = await tab.Series("myfirstchart", 0);
         var sun = await tab.Series("myfirstchart", 1);
         // The sun culminates at 12:22 local, 84.8 high (90 - 28.61 + 23.44).
@@ -48,7 +47,7 @@ public class MoonTests(WebPages web)
     [Fact]
     public async Task NewAndFullMoonAroundTheInstant()
     {
-        var tab = await web.Show(web.Make(() => new ESM(WebPages.Lat, WebPages.Lon)));
+        var tab = await web.FromMenu("New/Full Moon");
         var full = await tab.Text("fullm");
         var fresh = await tab.Text("newm");
         // Local dates and times: 30 June 05:27 and 15 June 08:24, within the hour.
@@ -105,7 +104,7 @@ public class MoonTests(WebPages web)
     public async Task PlanetPositionAndRiseSet()
     {
         // Jupiter at the instant: RA 8.02 h, Dec +20.96, rising 07:33 and setting 21:14 local.
-        var tab = await web.Show(web.Make(() => new Planets(WebPages.Lat, WebPages.Lon)));
+        var tab = await web.FromMenu("Planets");
         await tab.Type("tzn", 5.5);
         await tab.SelectAsync("#planets", "Jupiter");
         Assert.InRange(Number(await tab.Text("racell2")), 7.95, 8.08);

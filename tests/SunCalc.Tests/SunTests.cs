@@ -33,8 +33,8 @@ public class SunTests(WebPages web)
         // not turn them into "28,6139".
         var culture = CultureInfo.CurrentCulture;
         CultureInfo.CurrentCulture = new CultureInfo("de-DE");
-        Sunglobal page;
-        try { page = web.Make(() => new Sunglobal(WebPages.Lat, WebPages.Lon)); }
+        Page page;
+        try { page = web.Open("Sun Values Anywhere"); }
         finally { CultureInfo.CurrentCulture = culture; }
         var tab = await web.Show(page);
         Assert.Equal("28.6139", await tab.Value("lati"));
@@ -91,7 +91,7 @@ public class SunTests(WebPages web)
     [Fact]
     public async Task DayLengthTodayAndThePolarBranch()
     {
-        var tab = await web.Show(web.Make(() => new Daylen(WebPages.Lat)));
+        var tab = await web.FromMenu("dayLength");
         Assert.InRange(Hours(await tab.Value("lthr")), 13 + 54 / 60.0, 14 + 1 / 60.0);
         Assert.InRange(await OnJune21(tab, "container"), 13.9, 14.02);
 
@@ -103,11 +103,11 @@ public class SunTests(WebPages web)
     }
 
     [Theory]
-    [InlineData(typeof(SunRise), 5 + 23 / 60.0, 62.5)]
-    [InlineData(typeof(SunSet), 19 + 21 / 60.0, 297.5)]
-    public async Task RiseAndSetChartsOverTheYear(Type pageType, double time, double azimuth)
+    [InlineData("SunRise", 5 + 23 / 60.0, 62.5)]
+    [InlineData("SunSet", 19 + 21 / 60.0, 297.5)]
+    public async Task RiseAndSetChartsOverTheYear(string button, double time, double azimuth)
     {
-        var tab = await web.Show(web.Make(() => (Page)Activator.CreateInstance(pageType, WebPages.Lat, WebPages.Lon)));
+        var tab = await web.FromMenu(button);
         Assert.InRange(await OnJune21(tab, "gpht"), time - 3 / 60.0, time + 3 / 60.0);
         Assert.InRange(await OnJune21(tab, "gph"), azimuth - 1, azimuth + 1);
     }
@@ -115,7 +115,7 @@ public class SunTests(WebPages web)
     [Fact]
     public async Task RiseSetTimeAndAngleForTheDate()
     {
-        var tab = await web.Show(web.Make(() => new SRiseSet(WebPages.Lat, WebPages.Lon)));
+        var tab = await web.FromMenu("Rise/Set Time/Angle");
         Assert.InRange(Number(await tab.Text("Anglesr")), 61.5, 63.5);
         Assert.InRange(Hours((await tab.Text("tmsr")).Trim('(', ')', ' ')), 5 + 20 / 60.0, 5 + 26 / 60.0);
 
@@ -129,7 +129,7 @@ public class SunTests(WebPages web)
     {
         // From the spherical triangle: with hour angle -35.7 (local apparent time 09:37) the sun
         // stands 57.6 high, almost due east (azimuth 90.8).
-        var tab = await web.Show(web.Make(() => new SOverhead(WebPages.Lat, WebPages.Lon)));
+        var tab = await web.FromMenu("Sun Overhead Direction");
         Assert.InRange(double.Parse(await tab.Value("alt"), CultureInfo.InvariantCulture), 57.0, 58.2);
         Assert.InRange(double.Parse(await tab.Value("azm"), CultureInfo.InvariantCulture), 90.0, 91.6);
 
@@ -171,6 +171,59 @@ public class SunTests(WebPages web)
         var tab = await web.FromMenu("Analemma");
         Assert.Contains("figure eight", await tab.EvaluateExpressionAsync<string>("document.body.innerText"));
         Assert.Contains("Analemma-graph", await tab.EvaluateExpressionAsync<string>("document.querySelector('iframe').src"));
+    }
+
+    /// <summary>
+    /// Starts the device at latitude 0 on the meridian of the machine's time zone. There, on any
+    /// date, solar noon is 12:00 less the equation of time (-14 to +16.5 min), the day to zenith
+    /// 90.833 lasts 12 h 07 min, and sunrise and sunset lie half of it either side of noon.
+    /// </summary>
+    static AndroidDevice StartOnZoneMeridian()
+    {
+        var zone = new DateTimeOffset(DateTime.Now).Offset.TotalHours;
+        var device = new AndroidDevice { Position = new Location(0, 15 * zone) };
+        device.Start();
+        return device;
+    }
+
+    static void AssertSunTimes(string rise, string noon, string set)
+    {
+        var (sunrise, solarNoon, sunset) = (Hours(rise), Hours(noon), Hours(set));
+        Assert.InRange(solarNoon, 11 + 43 / 60.0, 12 + 15 / 60.0);
+        Assert.InRange(sunset - sunrise, 12 + 6 / 60.0, 12 + 8 / 60.0);
+        Assert.Equal(solarNoon, (sunrise + sunset) / 2, 1 / 60.0);
+    }
+
+    [Fact]
+    public void SunTodayFromTheDevicePosition()
+    {
+        var main = (MainPage)StartOnZoneMeridian().TopPage;
+        string Text(string name) => main.FindByName<Entry>(name).Text;
+        AssertSunTimes(Text("sr"), Text("sn"), Text("ss"));
+        // The golden hours run from the sun 4 degrees below the horizon to 6 above it, so they
+        // hold sunrise and sunset.
+        var morning = Text("ghs").Split("---").Select(Hours).ToArray();
+        var evening = Text("ghs2").Split("---").Select(Hours).ToArray();
+        Assert.InRange(Hours(Text("sr")), morning[0], morning[1]);
+        Assert.InRange(Hours(Text("ss")), evening[0], evening[1]);
+    }
+
+    [Fact]
+    public void ValuesForYourLocationAndItsCity()
+    {
+        var device = StartOnZoneMeridian();
+        device.Tap(1);
+        device.Tap(1);
+        var local = (Sunlocal)device.TopPage;
+        string Text(string name) => local.FindByName<TextCell>(name).Text;
+        AssertSunTimes(Text("srcell"), Text("nuncell"), Text("stcell"));
+        Assert.InRange(Number(Text("dist")), 147.0, 152.2);
+        Assert.InRange(Number(Text("decl")), -23.45, 23.45);
+
+        var delhi = (Sunlocal)web.Open("Values For Your Location");
+        var city = delhi.FindByName<TextCell>("ncity").Text;
+        Assert.Contains("India", city);
+        Assert.Contains("New Delhi", city);
     }
 
     [Fact]

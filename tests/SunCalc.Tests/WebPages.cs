@@ -28,7 +28,7 @@ public class WebPages : IAsyncLifetime
         };
     })();";
 
-    public AndroidDevice Device { get; } = new();
+    public AndroidDevice Device { get; } = new() { Position = new Location(Lat, Lon) };
 
     IBrowser browser;
 
@@ -68,7 +68,7 @@ public class WebPages : IAsyncLifetime
     public Task<IPage> FromMenu(string button, bool moon = false) => Show(Open(button, moon));
 
     /// <summary>
-    /// Shows the web view of a page that was opened as Fullitems' handler opens it.
+    /// Shows the web view of a page the app opened.
     /// </summary>
     public async Task<IPage> Show(Page page)
     {
@@ -80,16 +80,6 @@ public class WebPages : IAsyncLifetime
         await tab.GoToAsync(new Uri(AndroidDevice.Show(page, web.Source)).AbsoluteUri, WaitUntilNavigation.Load);
         await Task.Delay(300);
         return tab;
-    }
-
-    /// <summary>
-    /// Constructs a page inside the app, on its main loop.
-    /// </summary>
-    public T Make<T>(Func<T> create)
-    {
-        T page = default;
-        Device.Loop.Run(() => page = create());
-        return page;
     }
 }
 
@@ -116,12 +106,12 @@ public static class PageExtensions
             $"echarts.getInstanceByDom(document.getElementById('{id}')).getOption().series[{series}].data");
 
     /// <summary>
-    /// Hours from a page's "h : m" text.
+    /// Hours from a page's "h : m" or "h : m : s" text.
     /// </summary>
     public static double Hours(string text)
     {
         var parts = text.Split(':').Select(Number).ToArray();
-        return parts[0] + parts[1] / 60;
+        return parts[0] + parts[1] / 60 + (parts.Length > 2 ? parts[2] / 3600 : 0);
     }
 
     public static double Number(string text) =>
