@@ -43,7 +43,11 @@ public partial class Fullitems : ContentPage
         {
             // High accuracy is tried for at most 10 seconds before the request gives up.
             var request = new GeolocationRequest(GeolocationAccuracy.High, TimeSpan.FromSeconds(10));
-            var location = await Geolocation.Default.GetLocationAsync(request);
+            Location location;
+            // Location services switched off, or any other failure of the lookup, also returns
+            // here.
+            try { location = await Geolocation.Default.GetLocationAsync(request); }
+            catch (Exception) { return; }
 
             // A null result from the lookup leaves the previous coordinates as they were.
             if (location == null) return;

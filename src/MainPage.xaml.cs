@@ -59,7 +59,11 @@ public partial class MainPage : ContentPage
             return;
 
         var request = new GeolocationRequest(GeolocationAccuracy.Medium, TimeSpan.FromSeconds(10));
-        var location = await Geolocation.Default.GetLocationAsync(request);
+        Location location;
+        // Location services switched off, or any other failure of the lookup, also leaves the
+        // labels unchanged.
+        try { location = await Geolocation.Default.GetLocationAsync(request); }
+        catch (Exception) { return; }
         if (location == null)
             return;
 

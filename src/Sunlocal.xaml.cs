@@ -72,7 +72,11 @@ public partial class Sunlocal : ContentPage
 
         // Waits up to 10 seconds for a best-accuracy fix.
         var request = new GeolocationRequest(GeolocationAccuracy.Best, TimeSpan.FromSeconds(10));
-        var location = await Geolocation.Default.GetLocationAsync(request);
+        Location location;
+        // Location services switched off, or any other failure of the lookup, also leaves the
+        // cells empty.
+        try { location = await Geolocation.Default.GetLocationAsync(request); }
+        catch (Exception) { return; }
         if (location == null)
             return;
 

@@ -1,4 +1,5 @@
 using System.Globalization;
+using System.Reflection;
 using SunCalc.Device;
 using Xunit;
 using Page = Microsoft.Maui.Controls.Page;
@@ -259,5 +260,44 @@ public class SunTests(WebPages web)
         finally { Console.SetOut(output); }
         Assert.Contains("alert: Getting Location: Refreshing Your Location. Click Again [OK]", shown.ToString());
         Assert.IsType<Fullitems>(device.TopPage);
+    }
+
+    /// <summary>
+    /// The lookup of a phone whose location services are switched off.
+    /// </summary>
+    public class LocationOff : DispatchProxy
+    {
+        protected override object Invoke(MethodInfo method, object[] args) =>
+            Task.FromException<Location>(new FeatureNotEnabledException("Location services are not enabled on device."));
+    }
+
+    [Fact]
+    public void LocationServicesOffLeaveThePagesEmpty()
+    {
+        var setDefault = typeof(Geolocation).GetMethod("SetDefault", BindingFlags.Static | BindingFlags.NonPublic);
+        var fix = Geolocation.Default;
+        var output = Console.Out;
+        var shown = new StringWriter();
+        setDefault.Invoke(null, new object[] { DispatchProxy.Create<IGeolocation, LocationOff>() });
+        Console.SetOut(shown);
+        try
+        {
+            var device = new AndroidDevice { Position = new Location(WebPages.Lat, WebPages.Lon) };
+            device.Start();
+            Assert.Equal("Sun Rise", ((MainPage)device.TopPage).FindByName<Entry>("sr").Text.Trim());
+            device.Tap(1);
+            device.Tap(1);
+            Assert.Null(((Sunlocal)device.TopPage).FindByName<TextCell>("srcell").Text);
+            device.Back();
+            device.Tap(device.Buttons.FindIndex(b => b.Text == "Moon Calculator") + 1);
+            Assert.IsType<Fullitems>(device.TopPage);
+        }
+        finally
+        {
+            Console.SetOut(output);
+            setDefault.Invoke(null, new object[] { fix });
+        }
+        Assert.DoesNotContain("unhandled:", shown.ToString());
+        Assert.Contains("alert: Getting Location: Refreshing Your Location. Click Again [OK]", shown.ToString());
     }
 }
