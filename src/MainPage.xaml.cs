@@ -78,14 +78,13 @@ public partial class MainPage : ContentPage
         tz = now.Offset.TotalHours;
         loct = hour + minutes + seconds;
 
-        // Steps back one day from the day built from the current clock time.
-        jd = Jday(currentTime.Day, currentTime.Month, currentTime.Year, tz, loct) - 1;
+        jd = Jday(currentTime.Day, currentTime.Month, currentTime.Year, tz, loct);
         // Julian centuries from the J2000 epoch: day 2451545 gives 0, and one century is 36525
         // days.
         double jc = (jd - 2451545) / 36525.0;
 
 
-        double ml = 280.46646 + (jc * 36000.76983 + jc * 0.0003032);
+        double ml = 280.46646 + (jc * 36000.76983 + jc * jc * 0.0003032);
         // C# % keeps the sign, so a negative mean longitude would stay negative. Only the sines of
         // this value use it.
         ml = ml % 360;

@@ -93,12 +93,12 @@ public partial class Sunlocal : ContentPage
         // The offset comes from the device, so daylight saving is included.
         tz = new DateTimeOffset(DateTime.Now).Offset.TotalHours; //timezone suppose +5.5 in India
         loct = getHours + getMins + getSecs;
-        jd = Jday(dateTime1.Day, dateTime1.Month, dateTime1.Year, tz, loct) - 1;
+        jd = Jday(dateTime1.Day, dateTime1.Month, dateTime1.Year, tz, loct);
         // Julian centuries since J2000.0 (JD 2451545); every series below is a polynomial in t.
         double t = (jd - 2451545) / 36525;
         // Only the mean longitude is reduced to 0..360; the mean anomaly is used only inside sine
         // and cosine, where whole turns do not matter.
-        double longsn = (280.46646 + (t * 36000.76983 + t * 0.0003032)) % 360,
+        double longsn = (280.46646 + (t * 36000.76983 + t * t * 0.0003032)) % 360,
             manlysn = 357.52911 + t * (35999.05029 - 0.0001537 * t),
             orbitalsn = 0.016708634 - t * (0.000042037 + 0.0000001267 * t);
         double equsng = manlysn * NETMath.PI / 180;

@@ -220,6 +220,14 @@ public class SunTests(WebPages web)
         AssertSunTimes(Text("srcell"), Text("nuncell"), Text("stcell"));
         Assert.InRange(Number(Text("dist")), 147.0, 152.2);
         Assert.InRange(Number(Text("decl")), -23.45, 23.45);
+        // The almanac's low-precision sun (good to 0.01 degree) now: its right ascension moves
+        // about a degree a day.
+        var n = (DateTime.UtcNow - new DateTime(2000, 1, 1, 12, 0, 0, DateTimeKind.Utc)).TotalDays;
+        var g = (357.528 + 0.9856003 * n) * Math.PI / 180;
+        var lambda = (280.460 + 0.9856474 * n + 1.915 * Math.Sin(g) + 0.020 * Math.Sin(2 * g)) * Math.PI / 180;
+        var epsilon = (23.439 - 0.0000004 * n) * Math.PI / 180;
+        var ra = Math.Atan2(Math.Cos(epsilon) * Math.Sin(lambda), Math.Cos(lambda)) * 180 / Math.PI;
+        Assert.InRange((Number(Text("rtascnt")) - ra + 540) % 360 - 180, -0.1, 0.1);
 
         var delhi = (Sunlocal)web.Open("Values For Your Location");
         var city = delhi.FindByName<TextCell>("ncity").Text;
