@@ -89,8 +89,8 @@ if (alt >= 0) {
 if (azm <= 90) {
 azm = (90 - azm) * r / 90;
 alt = (90 - alt) * r / 90;
-yaxix = y - azm;
-xaxis = x + alt;
+yaxix = y - alt * Math.sin(azm * Math.PI / 180);
+xaxis = x + alt * Math.cos(azm * Math.PI / 180);
 
 line.beginPath();
 
@@ -103,8 +103,8 @@ line.stroke();
 if (azm > 90 && azm < 180) {
 azm = (90 - azm) * r / 90;
 alt = (90 - alt) * r / 90;
-yaxix = y + azm;
-xaxis = x + alt;
+yaxix = y - alt * Math.sin(azm * Math.PI / 180);
+xaxis = x + alt * Math.cos(azm * Math.PI / 180);
 
 line.beginPath();
 
@@ -117,8 +117,8 @@ line.stroke();
 if (azm > 180 && azm < 270) {
 azm = (azm - 270) * r / 90;
 alt = (90 - alt) * r / 90;
-yaxix = y + azm;
-xaxis = x - alt;
+yaxix = y - alt * Math.sin(azm * Math.PI / 180);
+xaxis = x - alt * Math.cos(azm * Math.PI / 180);
 
 line.beginPath();
 
@@ -131,8 +131,8 @@ line.stroke();
 if (azm >= 270) {
 azm = (azm - 270) * r / 90;
 alt = (90 - alt) * r / 90;
-var yaxix = y - azm;
-var xaxis = x - alt;
+var yaxix = y - alt * Math.sin(azm * Math.PI / 180);
+var xaxis = x - alt * Math.cos(azm * Math.PI / 180);
 
 line.beginPath();
 
@@ -165,7 +165,7 @@ line.fillText('E', x + r + 15, y);
 line.fillText('S', x, y + r + 20);
 line.fillText('W', x - r - 20, y);
 line.fillText('👦', x, y + 5);
-line.fillText('☀️', xaxis, y - azm);
+line.fillText('☀️', xaxis, yaxix);
 function clearit() {
 var cnv = document.getElementById('cnv2');
 var ctx = cnv.getContext('2d');

@@ -141,6 +141,25 @@ public class SunTests(WebPages web)
         await tab.Type("hour", 23);
         Assert.True(double.Parse(await tab.Value("alt"), CultureInfo.InvariantCulture) < 0);
         Assert.Equal(new[] { 128, 128, 128, 255 }, await Pixel());
+
+        // The sun stands on the dial (centre 250, 250; north up, east right; the horizon at
+        // radius 90) at its bearing, 90 - elevation from the centre: in the south-east at
+        // latitude 50 at 10:00, in the north-west, low, at 19:00.
+        await tab.EvaluateExpressionAsync(@"const fillText = CanvasRenderingContext2D.prototype.fillText;
+            CanvasRenderingContext2D.prototype.fillText = function (text, x, y) {
+                if (text == '☀️') { window.sun = [x, y]; }
+                return fillText.apply(this, arguments);
+            }");
+        foreach (var (lat, hour) in new[] { (50, 10), (28.6139, 19) })
+        {
+            await tab.Type("lati", lat.ToString(CultureInfo.InvariantCulture));
+            await tab.Type("hour", hour);
+            var azimuth = double.Parse(await tab.Value("azm"), CultureInfo.InvariantCulture) * Math.PI / 180;
+            var distance = 90 - double.Parse(await tab.Value("alt"), CultureInfo.InvariantCulture);
+            var sun = await tab.EvaluateExpressionAsync<double[]>("window.sun");
+            Assert.Equal(250 + distance * Math.Sin(azimuth), sun[0], 0.5);
+            Assert.Equal(250 - distance * Math.Cos(azimuth), sun[1], 0.5);
+        }
     }
 
     [Fact]
