@@ -29,7 +29,7 @@ namespace SunCalc
 "<label for='dy'>Day</label>\r\n" +
 "<input type='number' id='dy' value='21' min='1' max='31'>\r\n" +
 "<label for='mo'>Month</label>\r\n" +
-"<input type='number' id='mo' value='12' min='1' max='12' onchange='sunpos();'>\r\n" +
+"<input type='number' id='mo' value='12' min='1' max='12' onchange='loadMapScenario();'>\r\n" +
 "<label for='yr'>Year</label>\r\n" +
 "<input type='number' id='yr' value='2022' min='2000' max='2200'><br><br>\r\n" +
 
@@ -52,6 +52,7 @@ namespace SunCalc
 "\r\nvar time = new Date().getHours() + new Date().getMinutes() / 60 + new Date().getSeconds() / 3600;" +
 "\r\nvar longitude = (180 - ((time - offset) * 15));" +
 "\r\nif (longitude > 180) { longitude = longitude - 360; }" +
+"\r\nif (longitude < -180) { longitude = longitude + 360; }" +
 "\r\njd2 = jdy(new Date().getFullYear(), new Date().getMonth() + 1, new Date().getDate(), offset, time );" +
 "\r\ndec2 = getDec(jd2);" +
 "\r\nvar tpin = new Pushpin(new Location(dec2, longitude), {" +

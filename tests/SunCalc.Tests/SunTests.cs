@@ -183,6 +183,13 @@ public class SunTests(WebPages web)
         var coords = (await tab.Text("loccoord")).Split(',').Select(Number).ToArray();
         Assert.InRange(coords[0], 23.4, 23.45);
         Assert.InRange(coords[1], 112, 113);
+
+        // In Los Angeles it is 21:30 on 20 June, 28.5 h after midnight less the zone's -7 h.
+        await tab.EmulateTimezoneAsync("America/Los_Angeles");
+        await tab.ClickAsync("button");
+        pins = await tab.EvaluateExpressionAsync<double[][]>(
+            "Array.from(document.querySelectorAll('.pushpin')).map(p => [p.offsetLeft + 5, p.offsetTop + 5, p.textContent == 'Now' ? 1 : 0])");
+        Assert.InRange(Lon(pins.Single(pin => pin[2] == 1)), 111.5, 113.5);
     }
 
     [Fact]
