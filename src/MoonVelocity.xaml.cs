@@ -91,7 +91,7 @@ var f = 2 * Math.PI * (0.259086 + 1342.227825 * jc - parseInt(0.259086 + 1342.22
 var rkm = 385000.56 + (-20905355 * Math.cos(l) - 3699111 * Math.cos(2 * d - l) - 2955968 * Math.cos(2 * d) - 569925 * Math.cos(2 * l) +
 (1 - 0.002516 * jc) * 48888 * Math.cos(ls) - 3149 * Math.cos(2 * f) + 246158 * Math.cos(2 * d - 2 * l) - (1 - 0.002516 * jc) * 152138 * Math.cos(2 * d - ls - l) -
 170733 * Math.cos(2 * d + l) - (1 - 0.002516 * jc) * 204586 * Math.cos(2 * d - ls) - (1 - 0.002516 * jc) * 129620 * Math.cos(ls - l) + 108743 * Math.cos(d) +
-(1 - 0.002516 * jc) * 104755 * Math.cos(ls + l) + 10321 * Math.cos(2 * d - 2 * f) + 79661 * Math.cos(d - 2 * f) - 34782 * Math.cos(4 * d - l) - 23210 * Math.cos(3 * l) - 21636 * Math.cos(4 * d - 2 * l) +
+(1 - 0.002516 * jc) * 104755 * Math.cos(ls + l) + 10321 * Math.cos(2 * d - 2 * f) + 79661 * Math.cos(l - 2 * f) - 34782 * Math.cos(4 * d - l) - 23210 * Math.cos(3 * l) - 21636 * Math.cos(4 * d - 2 * l) +
 (1 - 0.002516 * jc) * 24208 * Math.cos(2 * d + ls - l) + (1 - 0.002516 * jc) * 30824 * Math.cos(2 * d + ls) - 8379 * Math.cos(d - l) - (1 - 0.002516 * jc) * 16675 * Math.cos(d + ls) - (1 - 0.002516 * jc) * 12831 * Math.cos(2 * d - ls + l) - 10445 * Math.cos(2 * d + 2 * l) - 11650 * Math.cos(4 * d) +
 14403 * Math.cos(2 * d - 3 * l) - (1 - 0.002516 * jc) * 7003 * Math.cos(ls - 2 * l) + (1 - 0.002516 * jc) * 10056 * Math.cos(2 * d - ls - 2 * l) + 6322 * Math.cos(d + l) - (1 - 0.002516 * jc) * (1 - 0.002516 * jc) * 9884 * Math.cos(2 * d - 2 * ls) +
 (1 - 0.002516 * jc) * 5751 * Math.cos(ls + 2 * l) - (1 - 0.002516 * jc) * (1 - 0.002516 * jc) * 4950 * Math.cos(2 * d - 2 * ls - l) + 4130 * Math.cos(2 * d + l - 2 * f) - (1 - 0.002516 * jc) * 3958 * Math.cos(4 * d - ls - l) + 3258 * Math.cos(3 * d - l) +

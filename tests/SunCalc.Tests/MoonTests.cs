@@ -81,6 +81,8 @@ public class MoonTests(WebPages web)
         Assert.Equal(366, year.Length);
         Assert.All(year, km => Assert.InRange(km, 356, 407));
         Assert.InRange(year.Min(), 356, 358);
+        // 14 January 0h UT, near apogee: 405 419 km.
+        Assert.InRange(year[13], 405.38, 405.46);
 
         await tab.Type("mo", 7);
         var july = await tab.Series("grf");
