@@ -364,7 +364,7 @@ var loct = 12;
 var jd = jdy(yr, m, day, tz, loct);
 var alt = moonalt(jd, lat, lon,0);
 if (alt < 0) {{
-while (alt < 0) {{
+while (alt < 0 && loct < 36) {{
 loct += 0.005;
 jd = jdy(yr, m, day, tz, loct);
 alt = moonalt(jd, lat, lon,0);
@@ -372,13 +372,15 @@ alt = moonalt(jd, lat, lon,0);
 
 }}
 if (alt > 0) {{
-while (alt > 0) {{
+while (alt > 0 && loct > -12) {{
 loct -= 0.005;
 jd = jdy(yr, m, day, tz, loct);
 alt = moonalt(jd, lat, lon,0);
 }}
 
 }}
+// No rise within a day either side of noon: the Moon stays up or down for days.
+if (loct >= 36 || loct <= -12) {{ loct = NaN; }}
 return loct;
 }}
 function mset(tz, day, m, yr, lat, lon) {{
@@ -386,7 +388,7 @@ var loct = 12;
 var jd = jdy(yr, m, day, tz, loct);
 var alt = moonalt(jd, lat, lon,0);
 if (alt < 0) {{
-while (alt < 0) {{
+while (alt < 0 && loct > -12) {{
 loct -= 0.005;
 jd = jdy(yr, m, day, tz, loct);
 alt = moonalt(jd, lat, lon,0);
@@ -394,13 +396,15 @@ alt = moonalt(jd, lat, lon,0);
 
 }}
 if (alt > 0) {{
-while (alt > 0) {{
+while (alt > 0 && loct < 36) {{
 loct += 0.005;
 jd = jdy(yr, m, day, tz, loct);
 alt = moonalt(jd, lat, lon,0);
 }}
 
 }}
+// No set within a day either side of noon: the Moon stays up or down for days.
+if (loct >= 36 || loct <= -12) {{ loct = NaN; }}
 return loct;
 }}
 function passmerid(y, m, d, lat, lon , tz) {{

@@ -27,6 +27,12 @@ public class MoonTests(WebPages web)
         Assert.InRange(Hours(await tab.Value("mr")), 11 + 40 / 60.0, 11 + 56 / 60.0);
         Assert.InRange(Hours(await tab.Value("ms")), 0, 17 / 60.0);
         Assert.EndsWith("Next Day", await tab.Value("ms"));
+
+        // At latitude 80 on 26 June the Moon (declination -24) stays below the horizon all day.
+        await tab.Type("lati", 80);
+        await tab.Type("d", 26);
+        Assert.Equal("NaN : NaN", await tab.Value("mr"));
+        Assert.Equal("NaN : NaN", await tab.Value("ms"));
     }
 
     [Fact]
