@@ -586,6 +586,7 @@ document.getElementById('yr').value = dnow.getFullYear();
 document.getElementById('hour').value = dnow.getHours();
 document.getElementById('mint').value = dnow.getMinutes();
 document.getElementById('sec').value = dnow.getSeconds();
+document.getElementById('tzn').value = dnow.getTimezoneOffset() / -60;
 selectplanet();
 }
 </script>
@@ -607,7 +608,7 @@ var alt = palt(jd ,dec,ra,lat,lon);
 if (alt < 0)
 {
 
-while (alt <= 0)
+while (alt <= 0 && loct < 36)
 {
 loct += 0.005;
 jd = jdy(yrr, m, day, tz, loct);
@@ -618,7 +619,7 @@ alt = palt(jd ,dec,ra,lat,lon);
 }
 if (alt > 0)
 {
-while (alt >= 0)
+while (alt >= 0 && loct > -12)
 {
 loct =loct - 0.005;
 jd = jdy(yrr, m, day, tz, loct);
@@ -626,6 +627,8 @@ alt = palt(jd ,dec,ra,lat,lon);
 }
 
 }
+// No rise within a day either side of noon: the planet stays up or down all day.
+if (loct >= 36 || loct <= -12) { loct = NaN; }
 if (loct > 24){
 document.getElementById('prs').innerHTML = parseInt(loct - 24) + ' : ' + parseInt((loct-24)*60%60) + ' next day';
 }
@@ -654,7 +657,7 @@ var alt = palt(jd ,dec,ra,lat,lon);
 if (alt < 0)
 {
 
-while (alt <= 0)
+while (alt <= 0 && loct > -12)
 {
 loct -= 0.005;
 jd = jdy(yrr, m, day, tz, loct);
@@ -665,7 +668,7 @@ alt = palt(jd ,dec,ra,lat,lon);
 }
 if (alt > 0)
 {
-while (alt >= 0)
+while (alt >= 0 && loct < 36)
 {
 loct +=0.005;
 jd = jdy(yrr, m, day, tz, loct);
@@ -673,6 +676,8 @@ alt = palt(jd ,dec,ra,lat,lon);
 }
 
 }
+// No set within a day either side of noon: the planet stays up or down all day.
+if (loct >= 36 || loct <= -12) { loct = NaN; }
 return loct;
 
 
@@ -738,7 +743,7 @@ var azm2a1 = (Math.acos(((Math.sin((lat * Math.PI / 180)) * Math.cos((znthangle)
 var azm2 = (540 - azm2a1) % 360;
 
 var azm = azm2;
-if (lha > 0) {
+if (lha < 180) {
 azm = azm1;
 }
 switch (i) {

@@ -111,14 +111,22 @@ public class MoonTests(WebPages web)
     [Fact]
     public async Task PlanetPositionAndRiseSet()
     {
-        // Jupiter at the instant: RA 8.02 h, Dec +20.96, rising 07:33 and setting 21:14 local.
+        // Jupiter at the instant: RA 8.02 h, Dec +20.96, in the east (azimuth 81.1) 30.2 high,
+        // rising 07:33 and setting 21:14 local. The page takes its zone from the device clock.
         var tab = await web.FromMenu("Planets");
-        await tab.Type("tzn", 5.5);
         await tab.SelectAsync("#planets", "Jupiter");
+        Assert.Equal("5.5", await tab.Value("tzn"));
         Assert.InRange(Number(await tab.Text("racell2")), 7.95, 8.08);
         Assert.InRange(Number(await tab.Text("deccell")), 20.7, 21.2);
+        Assert.InRange(Number(await tab.Text("azcell")), 79.6, 82.6);
+        Assert.InRange(Number(await tab.Text("altcell")), 29.2, 31.2);
         Assert.InRange(Hours(await tab.Text("prs")), 7 + 25 / 60.0, 7 + 41 / 60.0);
         Assert.InRange(Hours(await tab.Text("pst")), 21 + 6 / 60.0, 21 + 22 / 60.0);
+
+        // At latitude 80 Jupiter never sets: there is no rise or set time.
+        await tab.Type("lati", 80);
+        Assert.Equal("NaN : NaN", await tab.Text("prs"));
+        Assert.Equal("NaN : NaN", await tab.Text("pst"));
     }
 
     [Fact]
