@@ -275,6 +275,7 @@ var table = document.getElementById('myTable');
 var row;
 var cell1;
 var cell2;
+var edt;
 
 do {
 ddt = new Date(ddt.setHours(ddt.getHours() + 6));
@@ -290,6 +291,7 @@ cell1 = row.insertCell(0);
 cell2 = row.insertCell(1);
 cell1.innerHTML = ddt.toLocaleDateString();
 cell2.innerHTML = 'Lunar';
+edt = new Date(ddt);
 }
 if (frac < 0.3) {
 row = table.insertRow(1);
@@ -297,6 +299,7 @@ cell1 = row.insertCell(0);
 cell2 = row.insertCell(1);
 cell1.innerHTML = ddt.toLocaleDateString();
 cell2.innerHTML = 'Solar';
+edt = new Date(ddt);
 }
 
 }
@@ -305,9 +308,8 @@ cell2.innerHTML = 'Solar';
 }
 while (jd < jd1 + 365);
 //  reverseTable(table);
-var ndt = new Date(cell1.innerHTML);
-var nday = ndt.getDate() + 1;
-document.getElementById('tmdt').valueAsDate = new Date(ndt.setDate(nday)); //new Date(cell1.innerHTML);
+var ndt = new Date(edt);
+document.getElementById('tmdt').valueAsDate = new Date(Date.UTC(ndt.getFullYear(), ndt.getMonth(), ndt.getDate())); //new Date(cell1.innerHTML);
 }
 </script>
 
@@ -327,7 +329,7 @@ tb.deleteRow(tbh);
 }
 //
 var dtinput = document.getElementById('tmdt').value;
-var tbdt = new Date(dtinput);
+var tbdt = new Date(dtinput + 'T00:00');
 //
 var y = tbdt.getFullYear();  //document.getElementById('y').value / 1;
 var m = tbdt.getMonth() + 1; //document.getElementById('m').value / 1;
@@ -342,7 +344,7 @@ var sm = 0;
 var ss = document.getElementById('ecl');
 var dt = new Date(y, m - 1, d, 0, 0, 0);
 for (var j = -1; j <= 1; j++) {
-dt = new Date(dt.setDate(d + j));
+dt = new Date(y, m - 1, d + j, 0, 0, 0);
 
 for (var t = 0; t < 24; t += 1 / 12) {
 //jd = jdy(y, m, d, tz, t);

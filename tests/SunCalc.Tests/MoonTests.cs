@@ -158,6 +158,22 @@ public class MoonTests(WebPages web)
         var full = times.Where(row => row.EndsWith("3/3/2026 full")).Select(Hours).ToArray();
         Assert.NotEmpty(full);
         Assert.All(full, time => Assert.InRange(time, 10, 13));
+
+        // The annular eclipse of 2 October 2024 (greatest at 18:45 UT), from the first of the
+        // month: the analysis runs over 30 September to 2 October.
+        await tab.EvaluateExpressionAsync("document.getElementById('tmdt').value = '2024-10-01'");
+        await tab.SelectAsync("#ecl", "Solar");
+        await tab.ClickAsync("button[onclick='analyse();']");
+        times = await tab.EvaluateExpressionAsync<string[]>(
+            "Array.from(document.querySelectorAll('#tb tr')).slice(1).map(r => r.innerText.replace(/\\s+/g, ' '))");
+        Assert.NotEmpty(times);
+        Assert.All(times, row => Assert.Contains(" 10/2/2024 ", row));
+
+        // With dates written day first, the date box still gets the year's last eclipse.
+        await tab.Client.SendAsync("Emulation.setLocaleOverride", new Dictionary<string, string> { ["locale"] = "en-GB" });
+        await tab.Type("y", 2026);
+        Assert.Contains("28/08/2026", await tab.Text("myTable"));
+        Assert.Equal("2026-08-28", await tab.Value("tmdt"));
     }
 
     [Fact]
