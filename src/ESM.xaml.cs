@@ -169,7 +169,7 @@ var dp = [];
 
 var jdch = jdy(year, month, 0, zn, 0);
 var semang = sem(jdch, lat, lon);
-for (var h = 1; h <= 31; h++) {
+for (var h = 1; h <= new Date(year, month, 0).getDate(); h++) {
 jdch = jdy(year, month, h, zn, 18);
 semang = sem(jdch, lat, lon);
 dp.push([dateFromDay(h, month, year), semang.toFixed(2)]); //

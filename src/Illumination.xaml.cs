@@ -171,7 +171,7 @@ var dps = [];
 var frac = 0;
 var jd;
 
-for (var i = 0; i <= 30; i++) {
+for (var i = 0; i < new Date(y, mnth, 0).getDate(); i++) {
 jd = jdy(y, mnth, i+1, 0, 18);
 frac = Illum(jd).toFixed(2);
 dps.push([makedt(i+1), frac]);

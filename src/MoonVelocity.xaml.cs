@@ -156,7 +156,7 @@ var y = document.getElementById('yr').value / 1;
 var dps = [];
 var dist = 0;
 var jd;
-for (var i = 0; i <= 30; i++) {
+for (var i = 0; i < new Date(y, mnth, 0).getDate(); i++) {
 jd = jdy(y, mnth, i + 1, 0, 0);
 dist = Moondist(jd).toFixed(2);
 dps.push([makedt(i + 1), dist]);

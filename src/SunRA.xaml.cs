@@ -84,7 +84,7 @@ ht.Html = "<!DOCTYPE html>\r\n<html>\r\n<head>\r\n<meta charset='utf-8' />\r\n<m
 "\r\nwidth: 5" +
 "\r\n}," +
 "\r\ntooltip: {" +
-"\r\nvalueFormatter: value => value + '° (' + (value / 15).toFixed(2) + ' hr'" +
+"\r\nvalueFormatter: value => value + '° (' + (value / 15).toFixed(2) + ' hr)'" +
 "\r\n}\r\n}" +
 "\r\n]" +
 "\r\n\r\n\r\n};\r\n\r\n\r\nmyChart.setOption(option);" +
