@@ -166,8 +166,9 @@ public class SunTests(WebPages web)
     public async Task SunPathPinsAndTheNowPin()
     {
         var tab = await web.FromMenu("Sun Path");
-        var pins = await tab.EvaluateExpressionAsync<double[][]>(
+        Task<double[][]> Pins() => tab.EvaluateExpressionAsync<double[][]>(
             "Array.from(document.querySelectorAll('.pushpin')).map(p => [p.offsetLeft + 5, p.offsetTop + 5, p.textContent == 'Now' ? 1 : 0])");
+        var pins = await Pins();
         var width = await tab.EvaluateExpressionAsync<double>("document.getElementById('myMap').clientWidth");
         double Lat(double[] pin) => 90 - pin[1] / (width / 2) * 180;
         double Lon(double[] pin) => pin[0] / width * 360 - 180;
@@ -187,8 +188,7 @@ public class SunTests(WebPages web)
         // In Los Angeles it is 21:30 on 20 June, 28.5 h after midnight less the zone's -7 h.
         await tab.EmulateTimezoneAsync("America/Los_Angeles");
         await tab.ClickAsync("button");
-        pins = await tab.EvaluateExpressionAsync<double[][]>(
-            "Array.from(document.querySelectorAll('.pushpin')).map(p => [p.offsetLeft + 5, p.offsetTop + 5, p.textContent == 'Now' ? 1 : 0])");
+        pins = await Pins();
         Assert.InRange(Lon(pins.Single(pin => pin[2] == 1)), 111.5, 113.5);
     }
 
