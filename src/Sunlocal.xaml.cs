@@ -120,11 +120,11 @@ public partial class Sunlocal : ContentPage
             NETMath.Cos(omega * NETMath.PI / 180)) * 180 / NETMath.PI;
         // Shifted into 0..360 so that dividing by 15 gives 0..24 hours.
         if (alphasun < 0) { alphasun += 360; }
-        ((TextCell)this.FindByName("rtascnt")).Text = "Right Ascention : " + NETMath.Round(alphasun, 2) + "°  (" + NETMath.Round(alphasun / 15, 2) + " hr)";
+        rtascnt.Text = "Right Ascention : " + NETMath.Round(alphasun, 2) + "°  (" + NETMath.Round(alphasun / 15, 2) + " hr)";
 
         //to calc declination of sun
         double decln = NETMath.Asin(NETMath.Sin(o * NETMath.PI / 180) * NETMath.Sin(omega * NETMath.PI / 180)) * 180 / NETMath.PI;
-        ((TextCell)this.FindByName("decl")).Text = "Declination : " + NETMath.Round(decln, 2) + "°";
+        decl.Text = "Declination : " + NETMath.Round(decln, 2) + "°";
 
         //to calc Equation of time 
         double y = NETMath.Tan(o / 2 * NETMath.PI / 180) * NETMath.Tan(o / 2 * NETMath.PI / 180);
@@ -190,38 +190,38 @@ public partial class Sunlocal : ContentPage
         else
         { azimu = azimu1; }
         // output
-        string lrwt = Convert.ToString((int)(sunrise * 24)) + " : " + Convert.ToString((((int)(sunrise * 24 * 60)) % 60)) + " : " +
+        string srtime = Convert.ToString((int)(sunrise * 24)) + " : " + Convert.ToString((((int)(sunrise * 24 * 60)) % 60)) + " : " +
             Convert.ToString((((int)(sunrise * 24 * 3600)) % 60));
         // Each part is truncated, not rounded. For example, 0.25 of a day is 6 : 0 : 0.
-        TextCell sonquadval = (TextCell)(this.FindByName("srcell")); sonquadval.Text = "Sun Rise    " + lrwt;
-        string solnwt = Convert.ToString((int)(solnoon * 24)) + " : " + Convert.ToString((((int)(solnoon * 24 * 60)) % 60)) + " : " +
+        srcell.Text = "Sun Rise    " + srtime;
+        string noontime = Convert.ToString((int)(solnoon * 24)) + " : " + Convert.ToString((((int)(solnoon * 24 * 60)) % 60)) + " : " +
             Convert.ToString((((int)(solnoon * 24 * 3600)) % 60));
-        TextCell noonquadval = (TextCell)(this.FindByName("nuncell")); noonquadval.Text = "Solar Noon    " + solnwt;
-        string sertwt = Convert.ToString((int)(sunset * 24)) + " : " + Convert.ToString((((int)(sunset * 24 * 60)) % 60)) + " : " +
+        nuncell.Text = "Solar Noon    " + noontime;
+        string sstime = Convert.ToString((int)(sunset * 24)) + " : " + Convert.ToString((((int)(sunset * 24 * 60)) % 60)) + " : " +
             Convert.ToString((((int)(sunset * 24 * 3600)) % 60));
-        TextCell setquadval = (TextCell)(this.FindByName("stcell")); setquadval.Text = "Sun Set    " + sertwt;
+        stcell.Text = "Sun Set    " + sstime;
         // daylen is in minutes, so dividing by 60 gives hours before the same split into hours,
         // minutes and seconds.
-        string dtwt = Convert.ToString((int)(daylen / 60)) + " : " + Convert.ToString((((int)((daylen / 60) * 60)) % 60)) +
+        string lighttime = Convert.ToString((int)(daylen / 60)) + " : " + Convert.ToString((((int)((daylen / 60) * 60)) % 60)) +
             " : " + Convert.ToString((((int)((daylen / 60) * 3600)) % 60));
-        TextCell dtduration = (TextCell)(this.FindByName("dhrcell")); dtduration.Text = "Light Duration    " + dtwt;
-        ((TextCell)this.FindByName("znthcell")).Text = "Sun Zentih :  " + NETMath.Round(solzen, 2) + " °";
-        ((TextCell)this.FindByName("altcell")).Text = "Sun Altitude :  " + NETMath.Round(corsolatrn, 2) + " °";
-        ((TextCell)this.FindByName("azmcell")).Text = "Sun Direction:  " + NETMath.Round(azimu, 2) + " °";
+        dhrcell.Text = "Light Duration    " + lighttime;
+        znthcell.Text = "Sun Zentih :  " + NETMath.Round(solzen, 2) + " °";
+        altcell.Text = "Sun Altitude :  " + NETMath.Round(corsolatrn, 2) + " °";
+        azmcell.Text = "Sun Direction:  " + NETMath.Round(azimu, 2) + " °";
         // Twilight is given the day length in hours and a depression of 18, 12 or 6 degrees for
         // astronomical, nautical or civil twilight.
-        double tw = (sunrise - Twilight(daylen / 60, 18, lati)) * 24; string twAd = Convert.ToString((int)tw) + " : " + Convert.ToString((((int)(tw * 60)) % 60)) + " : " + Convert.ToString((((int)(tw * 3600)) % 60));
-        TextCell twastrquadval = (TextCell)(this.FindByName("astrmcell")); twastrquadval.Text = "Astronomical Dawn  " + twAd;
-        double twn = (sunrise - Twilight(daylen / 60, 12, lati)) * 24; string twndqw = Convert.ToString((int)twn) + " : " + Convert.ToString((((int)(twn * 60)) % 60)) + " : " + Convert.ToString((((int)(twn * 3600)) % 60));
-        TextCell twnquadval = (TextCell)(this.FindByName("nautmcell"));  twnquadval.Text = "Nuatical Dawn  " + twndqw;
-        double twc = (sunrise - Twilight(daylen / 60, 6, lati)) * 24; string twwrw5e = Convert.ToString((int)twc) + " : " + Convert.ToString((((int)(twc * 60)) % 60)) + " : " + Convert.ToString((((int)(twc * 3600)) % 60));
-        TextCell twcquadval = (TextCell)(this.FindByName("cvlmcell"));  twcquadval.Text = "Civil Dawn  " + twwrw5e;
-        double fwc = (sunset + Twilight(daylen / 60, 6, lati)) * 24; string fw = Convert.ToString((int)fwc) + " : " + Convert.ToString((((int)(fwc * 60)) % 60)) + " : " + Convert.ToString((((int)(fwc * 3600)) % 60));
-        TextCell fwccquadval = (TextCell)(this.FindByName("cvlncell"));  fwccquadval.Text = "Civil Dusk  " + fw;
-        double fwn = (sunset + Twilight(daylen / 60, 12, lati)) * 24; string fw3 = Convert.ToString((int)fwn) + " : " + Convert.ToString((((int)(fwn * 60)) % 60)) + " : " + Convert.ToString((((int)(fwn * 3600)) % 60));
-        TextCell fwquadval = (TextCell)(this.FindByName("nautncell"));  fwquadval.Text = "Nuatical Dusk  " + fw3;
-        double fwa = (sunset + Twilight(daylen / 60, 18, lati)) * 24; string fw2 = Convert.ToString((int)fwa) + " : " + Convert.ToString((((int)(fwa * 60)) % 60)) + " : " + Convert.ToString((((int)(fwa * 3600)) % 60));
-        TextCell fwquadval2 = (TextCell)(this.FindByName("astrncell")); fwquadval2.Text = "Astronomical Dusk  " + fw2;
+        double tw = (sunrise - Twilight(daylen / 60, 18, lati)) * 24; string astrdawn = Convert.ToString((int)tw) + " : " + Convert.ToString((((int)(tw * 60)) % 60)) + " : " + Convert.ToString((((int)(tw * 3600)) % 60));
+        astrmcell.Text = "Astronomical Dawn  " + astrdawn;
+        double twn = (sunrise - Twilight(daylen / 60, 12, lati)) * 24; string nautdawn = Convert.ToString((int)twn) + " : " + Convert.ToString((((int)(twn * 60)) % 60)) + " : " + Convert.ToString((((int)(twn * 3600)) % 60));
+        nautmcell.Text = "Nuatical Dawn  " + nautdawn;
+        double twc = (sunrise - Twilight(daylen / 60, 6, lati)) * 24; string cvldawn = Convert.ToString((int)twc) + " : " + Convert.ToString((((int)(twc * 60)) % 60)) + " : " + Convert.ToString((((int)(twc * 3600)) % 60));
+        cvlmcell.Text = "Civil Dawn  " + cvldawn;
+        double fwc = (sunset + Twilight(daylen / 60, 6, lati)) * 24; string cvldusk = Convert.ToString((int)fwc) + " : " + Convert.ToString((((int)(fwc * 60)) % 60)) + " : " + Convert.ToString((((int)(fwc * 3600)) % 60));
+        cvlncell.Text = "Civil Dusk  " + cvldusk;
+        double fwn = (sunset + Twilight(daylen / 60, 12, lati)) * 24; string nautdusk = Convert.ToString((int)fwn) + " : " + Convert.ToString((((int)(fwn * 60)) % 60)) + " : " + Convert.ToString((((int)(fwn * 3600)) % 60));
+        nautncell.Text = "Nuatical Dusk  " + nautdusk;
+        double fwa = (sunset + Twilight(daylen / 60, 18, lati)) * 24; string astrdusk = Convert.ToString((int)fwa) + " : " + Convert.ToString((((int)(fwa * 60)) % 60)) + " : " + Convert.ToString((((int)(fwa * 3600)) % 60));
+        astrncell.Text = "Astronomical Dusk  " + astrdusk;
         var placemarks = default(IEnumerable<Placemark>);
         try
         {
