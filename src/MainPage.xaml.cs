@@ -97,15 +97,15 @@ public partial class MainPage : ContentPage
             + (Math.Sin(3 * mx) * 0.000289);
 
         double sunlong = ml + seqcent - 0.00569 - 0.00478 * Math.Sin((125.04 - 1934.136 * jc) * Math.PI / 180);
-        double omega = 23.0 + (26.0 + ((21.448 - jc * (46.815 + jc * (0.00059 - jc * 0.001813))) / 60.0)) / 60.0
+        double obliquity = 23.0 + (26.0 + ((21.448 - jc * (46.815 + jc * (0.00059 - jc * 0.001813))) / 60.0)) / 60.0
             + 0.00256 * Math.Cos((125.04 - 1934.136 * jc) * Math.PI / 180);
 
-        double zetarad = Math.Asin(Math.Sin(omega * Math.PI / 180) * Math.Sin(sunlong * Math.PI / 180));
-        double zeta = zetarad * 180 / Math.PI;
+        double declinationrad = Math.Asin(Math.Sin(obliquity * Math.PI / 180) * Math.Sin(sunlong * Math.PI / 180));
+        double declination = declinationrad * 180 / Math.PI;
 
-        double halfomega = omega / 2;
+        double halfobliquity = obliquity / 2;
 
-        double y = Math.Tan(halfomega * Math.PI / 180) * Math.Tan(halfomega * Math.PI / 180);
+        double y = Math.Tan(halfobliquity * Math.PI / 180) * Math.Tan(halfobliquity * Math.PI / 180);
 
         double eq = (y * Math.Sin(2 * ml * Math.PI / 180)) - (2 * eccentricity * Math.Sin(meananom * Math.PI / 180)) + (4 * eccentricity * y * Math.Sin(meananom * Math.PI / 180) * Math.Cos(2 * ml * Math.PI / 180)) - (0.5 * y * y * Math.Sin(4 * ml * Math.PI / 180)) - (1.25 * eccentricity * eccentricity * Math.Sin(2 * meananom * Math.PI / 180));
         // Radians to degrees, then 4 minutes of time per degree, so eq is in minutes.
@@ -113,7 +113,7 @@ public partial class MainPage : ContentPage
 
         // Hour angle of the sun at rise or set, in degrees. Acos returns NaN when the sun never
         // rises or never sets at this latitude.
-        double sunangle = Math.Acos(Math.Cos(1.58533492) / (Math.Cos(lati * Math.PI / 180) * Math.Cos(zeta * Math.PI / 180)) - Math.Tan(lati * Math.PI / 180)* Math.Tan(zeta * Math.PI / 180) ) * 180 / Math.PI;
+        double sunangle = Math.Acos(Math.Cos(1.58533492) / (Math.Cos(lati * Math.PI / 180) * Math.Cos(declination * Math.PI / 180)) - Math.Tan(lati * Math.PI / 180)* Math.Tan(declination * Math.PI / 180) ) * 180 / Math.PI;
         // Solar noon as a fraction of the day: 720 minutes, minus 4 minutes per degree of
         // longitude, corrected by the time equation and zone offset.
         double noon = (720 - (4 * longi) - eq + tz * 60) / 1440;

@@ -111,23 +111,23 @@ public partial class Sunlocal : ContentPage
             * 149597870.7;
         dist.Text = "Sun Distance : " + NETMath.Round(distsun / NETMath.Pow(10, 6), 1) + " Million km";
         // Apparent longitude, corrected by the nutation term in (125.04 - 1934.136 t).
-        double omega = truelongsn - 0.00569 - 0.00478 * NETMath.Sin((125.04 - 1934.136 * t) * NETMath.PI / 180);
+        double applongsn = truelongsn - 0.00569 - 0.00478 * NETMath.Sin((125.04 - 1934.136 * t) * NETMath.PI / 180);
         // for right ascention of sun 
-        double o = 23 + (26 + ((21.448 - t * (46.815 + t * (0.00059 - t * 0.001813))) / 60)) / 60 + 0.00256 *
+        double obliquity = 23 + (26 + ((21.448 - t * (46.815 + t * (0.00059 - t * 0.001813))) / 60)) / 60 + 0.00256 *
             NETMath.Cos((125.04 - 1934.136 * t) * NETMath.PI / 180);
         // Atan2 keeps the right ascension in the correct quadrant but returns -180..180.
-        double alphasun = NETMath.Atan2(NETMath.Cos(o * NETMath.PI / 180) * NETMath.Sin(omega * NETMath.PI / 180),
-            NETMath.Cos(omega * NETMath.PI / 180)) * 180 / NETMath.PI;
+        double alphasun = NETMath.Atan2(NETMath.Cos(obliquity * NETMath.PI / 180) * NETMath.Sin(applongsn * NETMath.PI / 180),
+            NETMath.Cos(applongsn * NETMath.PI / 180)) * 180 / NETMath.PI;
         // Shifted into 0..360 so that dividing by 15 gives 0..24 hours.
         if (alphasun < 0) { alphasun += 360; }
         rtascnt.Text = "Right Ascention : " + NETMath.Round(alphasun, 2) + "°  (" + NETMath.Round(alphasun / 15, 2) + " hr)";
 
         //to calc declination of sun
-        double decln = NETMath.Asin(NETMath.Sin(o * NETMath.PI / 180) * NETMath.Sin(omega * NETMath.PI / 180)) * 180 / NETMath.PI;
+        double decln = NETMath.Asin(NETMath.Sin(obliquity * NETMath.PI / 180) * NETMath.Sin(applongsn * NETMath.PI / 180)) * 180 / NETMath.PI;
         decl.Text = "Declination : " + NETMath.Round(decln, 2) + "°";
 
         //to calc Equation of time 
-        double y = NETMath.Tan(o / 2 * NETMath.PI / 180) * NETMath.Tan(o / 2 * NETMath.PI / 180);
+        double y = NETMath.Tan(obliquity / 2 * NETMath.PI / 180) * NETMath.Tan(obliquity / 2 * NETMath.PI / 180);
         // The result is in radians, turned into degrees and then into minutes at 4 minutes per
         // degree.
         double equtime = (y * NETMath.Sin(2 * (longsn * NETMath.PI / 180)) -
@@ -147,15 +147,15 @@ public partial class Sunlocal : ContentPage
         // Day length in minutes: twice the hour angle at 4 minutes per degree.
         double daylen = 8 * hrang; //daylength
         // True solar time in minutes after local midnight.
-        double sunval = loct * 60 + 4 * (longi - 15 * tz) + equtime;
-        double trulsol; //True Solar Time 
+        double solartime = loct * 60 + 4 * (longi - 15 * tz) + equtime;
+        double hourangle;
         // Converts to an hour angle in degrees, zero at solar noon. For example, 800 min gives 200
         // - 180 = 20 degrees, past noon.
-        if (sunval < 0) { trulsol = (sunval / 4) + 180; }
+        if (solartime < 0) { hourangle = (solartime / 4) + 180; }
         else
-        { trulsol = sunval / 4 - 180; }
+        { hourangle = solartime / 4 - 180; }
         double solzenth = NETMath.Acos(NETMath.Sin(lati * NETMath.PI / 180) * NETMath.Sin(decln * NETMath.PI / 180) + 
-            NETMath.Cos(lati * NETMath.PI / 180) * NETMath.Cos(decln * NETMath.PI / 180) * NETMath.Cos(trulsol * NETMath.PI / 180));
+            NETMath.Cos(lati * NETMath.PI / 180) * NETMath.Cos(decln * NETMath.PI / 180) * NETMath.Cos(hourangle * NETMath.PI / 180));
         // When the sun never crosses 90.833 degrees of zenith on this day, hrang is NaN and so are
         // sunrise, sunset and the day length.
         double solzen = solzenth * 180 / NETMath.PI;
@@ -185,7 +185,7 @@ public partial class Sunlocal : ContentPage
         double azimu;
         // A positive hour angle means afternoon and uses the branch measured past 180 degrees; the
         // morning uses 540 - x.
-        if (trulsol > 0)
+        if (hourangle > 0)
         { azimu = azimu2; }
         else
         { azimu = azimu1; }
