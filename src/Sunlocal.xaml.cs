@@ -5,8 +5,7 @@ using Plugin.MauiMTAdmob;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Devices.Sensors;
-using VisualMath = Microsoft.VisualBasic.Conversion;
-using NETMath = System.Math;
+using Microsoft.VisualBasic;
 
 namespace SunCalc;
 public partial class Sunlocal : ContentPage
@@ -36,10 +35,10 @@ public partial class Sunlocal : ContentPage
             month = month + 12; year--;
         }
         // These are integer divisions, so cent is the count of Gregorian leap days.
-        int cent = VisualMath.Fix(year / 400) - VisualMath.Fix(year / 100) + VisualMath.Fix(year / 4);
+        int cent = Conversion.Fix(year / 400) - Conversion.Fix(year / 100) + Conversion.Fix(year / 4);
         // Subtracting tz/24 moves local time to UT, and lct/24 adds the time of day as a fraction
         // of a day.
-        return (365 * year + 1.7209965E6 + cent + VisualMath.Fix(30.6001 * (month + 1)) + day - (tz / 24) + (lct / 24));
+        return (365 * year + 1.7209965E6 + cent + Conversion.Fix(30.6001 * (month + 1)) + day - (tz / 24) + (lct / 24));
     }
 
     /// <summary>
@@ -48,13 +47,13 @@ public partial class Sunlocal : ContentPage
     /// </summary>
     public double Twilight(double d, double alt, double lati)
     {
-        double percent = d / 24; double d1 = 1 - NETMath.Cos(percent * NETMath.PI);
-        double d2 = NETMath.Tan(alt * NETMath.PI / 180) / NETMath.Cos(lati * NETMath.PI / 180);
+        double percent = d / 24; double d1 = 1 - Math.Cos(percent * Math.PI);
+        double d2 = Math.Tan(alt * Math.PI / 180) / Math.Cos(lati * Math.PI / 180);
         double d3 = d1 + d2;
         // Clamping d3 to 0..2 keeps 1 - d3 within -1..1, so Acos never returns NaN here.
         if (d3 < 0) { d3 = 0; }
         if (d3 > 2) { d3 = 2; }
-        return 0.5 * (NETMath.Acos(1 - d3) / NETMath.PI - percent);
+        return 0.5 * (Math.Acos(1 - d3) / Math.PI - percent);
 
     }
     /// <summary>
@@ -101,44 +100,44 @@ public partial class Sunlocal : ContentPage
         double longsn = (280.46646 + (t * 36000.76983 + t * t * 0.0003032)) % 360,
             manlysn = 357.52911 + t * (35999.05029 - 0.0001537 * t),
             orbitalsn = 0.016708634 - t * (0.000042037 + 0.0000001267 * t);
-        double equsng = manlysn * NETMath.PI / 180;
-        double suneq = NETMath.Sin(equsng) * (1.914602 - t * (0.004817 + 0.000014 * t)) +
-            NETMath.Sin(2 * equsng) * (0.019993 - 0.000101 * t) + NETMath.Sin(3 * equsng) * 0.000289;
+        double equsng = manlysn * Math.PI / 180;
+        double suneq = Math.Sin(equsng) * (1.914602 - t * (0.004817 + 0.000014 * t)) +
+            Math.Sin(2 * equsng) * (0.019993 - 0.000101 * t) + Math.Sin(3 * equsng) * 0.000289;
         double truelongsn = longsn + suneq;
         double truemanlysn = manlysn + suneq;
         // The orbit radius in astronomical units is scaled to km by 149597870.7 km per unit.
-        double distsun = 1.000001018 * (1 - NETMath.Pow(orbitalsn, 2)) / (1 + orbitalsn * NETMath.Cos(truemanlysn * NETMath.PI / 180))
+        double distsun = 1.000001018 * (1 - Math.Pow(orbitalsn, 2)) / (1 + orbitalsn * Math.Cos(truemanlysn * Math.PI / 180))
             * 149597870.7;
-        dist.Text = "Sun Distance : " + NETMath.Round(distsun / NETMath.Pow(10, 6), 1) + " Million km";
+        dist.Text = "Sun Distance : " + Math.Round(distsun / Math.Pow(10, 6), 1) + " Million km";
         // Apparent longitude, corrected by the nutation term in (125.04 - 1934.136 t).
-        double applongsn = truelongsn - 0.00569 - 0.00478 * NETMath.Sin((125.04 - 1934.136 * t) * NETMath.PI / 180);
+        double applongsn = truelongsn - 0.00569 - 0.00478 * Math.Sin((125.04 - 1934.136 * t) * Math.PI / 180);
         // for right ascention of sun 
         double obliquity = 23 + (26 + ((21.448 - t * (46.815 + t * (0.00059 - t * 0.001813))) / 60)) / 60 + 0.00256 *
-            NETMath.Cos((125.04 - 1934.136 * t) * NETMath.PI / 180);
+            Math.Cos((125.04 - 1934.136 * t) * Math.PI / 180);
         // Atan2 keeps the right ascension in the correct quadrant but returns -180..180.
-        double alphasun = NETMath.Atan2(NETMath.Cos(obliquity * NETMath.PI / 180) * NETMath.Sin(applongsn * NETMath.PI / 180),
-            NETMath.Cos(applongsn * NETMath.PI / 180)) * 180 / NETMath.PI;
+        double alphasun = Math.Atan2(Math.Cos(obliquity * Math.PI / 180) * Math.Sin(applongsn * Math.PI / 180),
+            Math.Cos(applongsn * Math.PI / 180)) * 180 / Math.PI;
         // Shifted into 0..360 so that dividing by 15 gives 0..24 hours.
         if (alphasun < 0) { alphasun += 360; }
-        rtascnt.Text = "Right Ascention : " + NETMath.Round(alphasun, 2) + "°  (" + NETMath.Round(alphasun / 15, 2) + " hr)";
+        rtascnt.Text = "Right Ascention : " + Math.Round(alphasun, 2) + "°  (" + Math.Round(alphasun / 15, 2) + " hr)";
 
         //to calc declination of sun
-        double decln = NETMath.Asin(NETMath.Sin(obliquity * NETMath.PI / 180) * NETMath.Sin(applongsn * NETMath.PI / 180)) * 180 / NETMath.PI;
-        decl.Text = "Declination : " + NETMath.Round(decln, 2) + "°";
+        double decln = Math.Asin(Math.Sin(obliquity * Math.PI / 180) * Math.Sin(applongsn * Math.PI / 180)) * 180 / Math.PI;
+        decl.Text = "Declination : " + Math.Round(decln, 2) + "°";
 
         //to calc Equation of time 
-        double y = NETMath.Tan(obliquity / 2 * NETMath.PI / 180) * NETMath.Tan(obliquity / 2 * NETMath.PI / 180);
+        double y = Math.Tan(obliquity / 2 * Math.PI / 180) * Math.Tan(obliquity / 2 * Math.PI / 180);
         // The result is in radians, turned into degrees and then into minutes at 4 minutes per
         // degree.
-        double equtime = (y * NETMath.Sin(2 * (longsn * NETMath.PI / 180)) -
-            2 * orbitalsn * NETMath.Sin(manlysn * NETMath.PI / 180) + 4 * orbitalsn * y * NETMath.Sin(manlysn * NETMath.PI / 180) *
-            NETMath.Cos(2 * (longsn * NETMath.PI / 180)) - 0.5 * y * y * NETMath.Sin(4 * (longsn * NETMath.PI / 180)) -
-            1.25 * orbitalsn * orbitalsn * NETMath.Sin(2 * (manlysn * NETMath.PI / 180))) * 180 / NETMath.PI * 4;
+        double equtime = (y * Math.Sin(2 * (longsn * Math.PI / 180)) -
+            2 * orbitalsn * Math.Sin(manlysn * Math.PI / 180) + 4 * orbitalsn * y * Math.Sin(manlysn * Math.PI / 180) *
+            Math.Cos(2 * (longsn * Math.PI / 180)) - 0.5 * y * y * Math.Sin(4 * (longsn * Math.PI / 180)) -
+            1.25 * orbitalsn * orbitalsn * Math.Sin(2 * (manlysn * Math.PI / 180))) * 180 / Math.PI * 4;
 
 
         //to calc Hour Angle Sunrise
-        double hrang = NETMath.Acos(NETMath.Cos(90.833 * NETMath.PI / 180) / (NETMath.Cos(lati * NETMath.PI / 180) * NETMath.Cos(decln * NETMath.PI / 180)) -
-            NETMath.Tan(lati * NETMath.PI / 180) * NETMath.Tan(decln * NETMath.PI / 180)) * 180 / NETMath.PI;
+        double hrang = Math.Acos(Math.Cos(90.833 * Math.PI / 180) / (Math.Cos(lati * Math.PI / 180) * Math.Cos(decln * Math.PI / 180)) -
+            Math.Tan(lati * Math.PI / 180) * Math.Tan(decln * Math.PI / 180)) * 180 / Math.PI;
         // Times are fractions of a day. For example, longi 75, tz 5.5 and equtime 0 give (720 -
         // 300 + 330) / 1440 = 0.5208, which is 12:30.
         double solnoon = (720 - (4 * (longi)) - equtime + (tz * 60)) / 1440,
@@ -154,19 +153,19 @@ public partial class Sunlocal : ContentPage
         if (solartime < 0) { hourangle = (solartime / 4) + 180; }
         else
         { hourangle = solartime / 4 - 180; }
-        double solzenth = NETMath.Acos(NETMath.Sin(lati * NETMath.PI / 180) * NETMath.Sin(decln * NETMath.PI / 180) + 
-            NETMath.Cos(lati * NETMath.PI / 180) * NETMath.Cos(decln * NETMath.PI / 180) * NETMath.Cos(hourangle * NETMath.PI / 180));
+        double solzenth = Math.Acos(Math.Sin(lati * Math.PI / 180) * Math.Sin(decln * Math.PI / 180) + 
+            Math.Cos(lati * Math.PI / 180) * Math.Cos(decln * Math.PI / 180) * Math.Cos(hourangle * Math.PI / 180));
         // When the sun never crosses 90.833 degrees of zenith on this day, hrang is NaN and so are
         // sunrise, sunset and the day length.
-        double solzen = solzenth * 180 / NETMath.PI;
+        double solzen = solzenth * 180 / Math.PI;
         double solatrn = 90 - solzen;
         double appsun = 0;
 
         //Solar Azimuth Angle
-        double azimu2 = (NETMath.Acos((NETMath.Sin(lati * NETMath.PI / 180) * NETMath.Cos(solzenth) - NETMath.Sin(decln *
-            NETMath.PI / 180)) / (NETMath.Cos(lati * NETMath.PI / 180) * NETMath.Sin(solzenth))) * 180 / NETMath.PI + 180) % 360;
-        double azimu1 = NETMath.Acos((NETMath.Sin(lati * NETMath.PI / 180) * NETMath.Cos(solzenth) - NETMath.Sin(decln * NETMath.PI / 180)) /
-            (NETMath.Cos(lati * NETMath.PI / 180) * NETMath.Sin(solzenth))) * (180 / NETMath.PI);
+        double azimu2 = (Math.Acos((Math.Sin(lati * Math.PI / 180) * Math.Cos(solzenth) - Math.Sin(decln *
+            Math.PI / 180)) / (Math.Cos(lati * Math.PI / 180) * Math.Sin(solzenth))) * 180 / Math.PI + 180) % 360;
+        double azimu1 = Math.Acos((Math.Sin(lati * Math.PI / 180) * Math.Cos(solzenth) - Math.Sin(decln * Math.PI / 180)) /
+            (Math.Cos(lati * Math.PI / 180) * Math.Sin(solzenth))) * (180 / Math.PI);
         azimu1 = (540 - azimu1) % 360;
 
 
@@ -174,12 +173,12 @@ public partial class Sunlocal : ContentPage
         if (solatrn > 85)
         { appsun = 0; }
         else if (solatrn > 5 && solatrn <= 85)
-        { appsun = ((58.1 / NETMath.Tan(solatrn * NETMath.PI / 180)) - (0.07 / NETMath.Pow(NETMath.Tan(solatrn * NETMath.PI / 180), 3)) + 
-                (0.000086 / NETMath.Pow(NETMath.Tan(solatrn * NETMath.PI / 180), 5))) / 3600; }
+        { appsun = ((58.1 / Math.Tan(solatrn * Math.PI / 180)) - (0.07 / Math.Pow(Math.Tan(solatrn * Math.PI / 180), 3)) + 
+                (0.000086 / Math.Pow(Math.Tan(solatrn * Math.PI / 180), 5))) / 3600; }
         else if (solatrn > -0.575 && solatrn <= 5)
         { appsun = (1735 + solatrn * (-518.2 + solatrn * (103.4 + solatrn * (-12.79 + solatrn * 0.711)))) / 3600; }
         else if (solatrn <= -0.575)
-        { appsun = (-20.772 / NETMath.Tan(solatrn * NETMath.PI / 180)) / 3600; }
+        { appsun = (-20.772 / Math.Tan(solatrn * Math.PI / 180)) / 3600; }
         // The refraction terms are in arc seconds, which is why each branch divides by 3600.
         double corsolatrn = appsun + solatrn;
         double azimu;
@@ -205,9 +204,9 @@ public partial class Sunlocal : ContentPage
         string lighttime = Convert.ToString((int)(daylen / 60)) + " : " + Convert.ToString((((int)((daylen / 60) * 60)) % 60)) +
             " : " + Convert.ToString((((int)((daylen / 60) * 3600)) % 60));
         dhrcell.Text = "Light Duration    " + lighttime;
-        znthcell.Text = "Sun Zentih :  " + NETMath.Round(solzen, 2) + " °";
-        altcell.Text = "Sun Altitude :  " + NETMath.Round(corsolatrn, 2) + " °";
-        azmcell.Text = "Sun Direction:  " + NETMath.Round(azimu, 2) + " °";
+        znthcell.Text = "Sun Zentih :  " + Math.Round(solzen, 2) + " °";
+        altcell.Text = "Sun Altitude :  " + Math.Round(corsolatrn, 2) + " °";
+        azmcell.Text = "Sun Direction:  " + Math.Round(azimu, 2) + " °";
         // Twilight is given the day length in hours and a depression of 18, 12 or 6 degrees for
         // astronomical, nautical or civil twilight.
         double tw = (sunrise - Twilight(daylen / 60, 18, lati)) * 24; string astrdawn = Convert.ToString((int)tw) + " : " + Convert.ToString((((int)(tw * 60)) % 60)) + " : " + Convert.ToString((((int)(tw * 3600)) % 60));
