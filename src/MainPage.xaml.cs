@@ -39,7 +39,7 @@ public partial class MainPage : ContentPage
             year -= 1;
         }
         // Gregorian leap-day correction: divisible by 4, except centuries not divisible by 400.
-        int c = (int)(year / 400) - (int)(year / 100) + (int)(year / 4);
+        int c = year / 400 - year / 100 + year / 4;
         return (365.0 * year + 1720996.5 + c + (int)(30.6001 * (month + 1)) + day) - tz / 24.0 + lct / 24.0;
     }
 

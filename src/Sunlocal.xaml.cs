@@ -35,7 +35,7 @@ public partial class Sunlocal : ContentPage
             month = month + 12; year--;
         }
         // These are integer divisions, so cent is the count of Gregorian leap days.
-        int cent = Conversion.Fix(year / 400) - Conversion.Fix(year / 100) + Conversion.Fix(year / 4);
+        int cent = year / 400 - year / 100 + year / 4;
         // Subtracting tz/24 moves local time to UT, and lct/24 adds the time of day as a fraction
         // of a day.
         return (365 * year + 1.7209965E6 + cent + Conversion.Fix(30.6001 * (month + 1)) + day - (tz / 24) + (lct / 24));
