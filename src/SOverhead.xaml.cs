@@ -82,20 +82,20 @@ var line = cnv.getContext('2d');
 var azm = document.getElementById('azm').value / 1;
 var alt = document.getElementById('alt').value / 1;
 var xaxis
-var yaxix;
+var yaxis;
 //for azm in 1st qd
 
 if (alt >= 0) {
 if (azm <= 90) {
 azm = (90 - azm) * r / 90;
 alt = (90 - alt) * r / 90;
-yaxix = y - alt * Math.sin(azm * Math.PI / 180);
+yaxis = y - alt * Math.sin(azm * Math.PI / 180);
 xaxis = x + alt * Math.cos(azm * Math.PI / 180);
 
 line.beginPath();
 
 line.moveTo(x, y);
-line.lineTo(xaxis, yaxix);
+line.lineTo(xaxis, yaxis);
 line.strokeStyle = 'azure';
 line.stroke();
 
@@ -103,13 +103,13 @@ line.stroke();
 if (azm > 90 && azm < 180) {
 azm = (90 - azm) * r / 90;
 alt = (90 - alt) * r / 90;
-yaxix = y - alt * Math.sin(azm * Math.PI / 180);
+yaxis = y - alt * Math.sin(azm * Math.PI / 180);
 xaxis = x + alt * Math.cos(azm * Math.PI / 180);
 
 line.beginPath();
 
 line.moveTo(x, y);
-line.lineTo(xaxis, yaxix);
+line.lineTo(xaxis, yaxis);
 line.strokeStyle = 'azure';
 line.stroke();
 
@@ -117,13 +117,13 @@ line.stroke();
 if (azm > 180 && azm < 270) {
 azm = (azm - 270) * r / 90;
 alt = (90 - alt) * r / 90;
-yaxix = y - alt * Math.sin(azm * Math.PI / 180);
+yaxis = y - alt * Math.sin(azm * Math.PI / 180);
 xaxis = x - alt * Math.cos(azm * Math.PI / 180);
 
 line.beginPath();
 
 line.moveTo(x, y);
-line.lineTo(xaxis, yaxix);
+line.lineTo(xaxis, yaxis);
 line.strokeStyle = 'azure';
 line.stroke();
 
@@ -131,13 +131,13 @@ line.stroke();
 if (azm >= 270) {
 azm = (azm - 270) * r / 90;
 alt = (90 - alt) * r / 90;
-var yaxix = y - alt * Math.sin(azm * Math.PI / 180);
+var yaxis = y - alt * Math.sin(azm * Math.PI / 180);
 var xaxis = x - alt * Math.cos(azm * Math.PI / 180);
 
 line.beginPath();
 
 line.moveTo(x, y);
-line.lineTo(xaxis, yaxix);
+line.lineTo(xaxis, yaxis);
 line.strokeStyle = 'azure';
 line.stroke();
 }
@@ -165,7 +165,7 @@ line.fillText('E', x + r + 15, y);
 line.fillText('S', x, y + r + 20);
 line.fillText('W', x - r - 20, y);
 line.fillText('👦', x, y + 5);
-line.fillText('☀️', xaxis, yaxix);
+line.fillText('☀️', xaxis, yaxis);
 function clearit() {
 var cnv = document.getElementById('cnv2');
 var ctx = cnv.getContext('2d');
